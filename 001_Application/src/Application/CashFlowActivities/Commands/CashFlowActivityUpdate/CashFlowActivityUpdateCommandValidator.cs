@@ -1,0 +1,23 @@
+namespace SyraLix.Application.CashFlowActivities.Commands.CashFlowActivityUpdate;
+
+using SyraLix.Shared.Models.CashFlowActivities;
+
+using FluentValidation;
+
+/// <summary>
+/// Валидатор для обновления activity
+/// </summary>
+public sealed class CashFlowActivityUpdateCommandValidator : AbstractValidator<CashFlowActivityUpdateCommand>
+{
+    public CashFlowActivityUpdateCommandValidator()
+    {
+        RuleFor(v => v.Id)
+            .GreaterThan(0)
+            .WithMessage(_ => "Необходимо указать идентификатор объекта.");
+        RuleFor(v => v.Name)
+            .NotEmpty()
+            .WithMessage(_ => "Название обязательно для заполнения.")
+            .MaximumLength(1024)
+            .WithMessage(_ => "Название не должно превышать 1024 символов");
+    }
+}

@@ -1,0 +1,49 @@
+using MediatR;
+using SyraLix.Application.Common.Exceptions;
+using SyraLix.Application.Common.Interfaces;
+using SyraLix.Application.Common.Mappings;
+using SyraLix.Domain.Core.Entities;
+using SyraLix.Shared.Models.WorkItems;
+using Microsoft.EntityFrameworkCore;
+
+namespace SyraLix.Application.WorkItems.Commands.WorkItemChangeAssignedUser;
+
+public sealed class WorkItemChangeAssignedUserCommandHandler : IRequestHandler<WorkItemChangeAssignedUserCommand, WorkItemModel>
+{
+    private readonly IApplicationDbContext _context;
+    private readonly IDateTimeService _dateTimeService;
+
+    public WorkItemChangeAssignedUserCommandHandler(IApplicationDbContext context, IDateTimeService dateTimeService)
+    {
+        _context = context;
+        _dateTimeService = dateTimeService;
+    }
+
+    public Task<WorkItemModel> Handle(WorkItemChangeAssignedUserCommand request, CancellationToken cancellationToken)
+    {
+        if (request is null)
+        {
+            throw new InvalidArgumentException("Объект не может быть null", nameof(request));
+        }
+
+        return HandleInternal(request, cancellationToken);
+    }
+
+    private async Task<WorkItemModel> HandleInternal(WorkItemChangeAssignedUserCommand request, CancellationToken cancellationToken)
+    {
+        WorkItem? entity = await _context.WorkItems
+                               .Where(l => l.Id == request.WorkItemId)
+                               .SingleOrDefaultAsync(cancellationToken)
+                               .ConfigureAwait(false) ??
+                           throw new NotFoundException(nameof(Domain.Core.Entities.WorkItem), request.WorkItemId);
+
+        entity.AssignedUserId = request.AssignedUserId;
+        entity.UpdatedDate = _dateTimeService.Now.DateTime;
+
+        _ = _context.WorkItems.Update(entity);
+
+        _ = await _context.SaveChangesAsync(cancellationToken).ConfigureAwait(false);
+
+        return WorkItemMappers.MapToModel(entity);
+    }
+}

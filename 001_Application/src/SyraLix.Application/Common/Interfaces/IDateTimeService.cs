@@ -1,0 +1,6 @@
+namespace SyraLix.Application.Common.Interfaces;
+
+public interface IDateTimeService
+{
+    DateTimeOffset Now { get; }
+}

@@ -1,0 +1,52 @@
+using SyraLix.Services;
+using SyraLix.Client.Services.Notifications;
+using SyraLix.Services.Shared.Projects;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Forms;
+using Microsoft.JSInterop;
+using Radzen;
+using SyraLix.Shared.Models.Users;
+using SyraLix.Shared.Models.Projects;
+using SyraLix.Client.Services.Security;
+using SyraLix.Client.Services.Features;
+using SyraLix.Shared.Constants;
+
+namespace SyraLix.Client.Pages.Project
+{
+    public class ProjectMenuBase : ComponentBase
+    {
+        protected ProjectModel Project { get; set; } = null!;
+        protected long ProjectId { get; set; }
+
+        [Inject] private IJSRuntime JSRuntime { get; set; } = null!;
+        [Inject] private NavigationManager NavManager { get; set; } = null!;
+        [Inject] private IProjectService _projectService { get; set; } = null!;
+
+        protected async Task PanelMenuClick(MenuItemEventArgs args)
+        {
+            if (args.Path == "/")
+            {
+                await JSRuntime.InvokeVoidAsync("document.location.reload");
+            }
+        }
+
+        protected string GetPath(string path)
+        {
+            return String.Format(path, ProjectId);
+        }
+
+        protected override async Task OnInitializedAsync()
+        {
+            await base.OnInitializedAsync();
+            var arr = NavManager.Uri.Split('/');
+            ProjectId = Int64.Parse(arr[arr.Length - 2]);
+
+            var response = await _projectService.GetItemAsync(ProjectId);
+            if (response.IsSuccessStatus)
+            {
+                Project = response.EntityResult;
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using SyraLix.Client.Services.Security;
+using SyraLix.Shared.Constants;
+using SyraLix.Shared.Models.Projects;
+using Microsoft.AspNetCore.Components;
+
+namespace SyraLix.Client.Pages.Project
+{
+    public class ProjectStagesMainBase : ProjectComponentBase
+    {
+    }
+}

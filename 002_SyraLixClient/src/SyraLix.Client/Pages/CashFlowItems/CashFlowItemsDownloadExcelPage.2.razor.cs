@@ -1,0 +1,5 @@
+namespace SyraLix.Client.Pages.CashFlowItems;
+
+public partial class CashFlowItemsDownloadExcelPage : CashFlowItemsDownloadExcelPageBase
+{
+}

@@ -1,0 +1,26 @@
+using SyraLix.Shared.Models.MainScreenLink;
+using Microsoft.AspNetCore.Components;
+
+namespace SyraLix.Client.Pages.MainFormItems;
+
+public class MainFormItemBase : ComponentBase
+{
+    [Parameter]
+    public MainScreenLinkModel Model { get; set; }
+    [Parameter]
+    public EventCallback<long> OnEditButtonClicked { get; set; }
+    [Parameter]
+    public EventCallback<long> OnDeleteButtonClicked { get; set; }
+    protected string CardBorder = string.Empty;
+    private const string BorderBorderDark = "rz-shadow-6";
+
+    protected void CardMouseOver()
+    {
+        CardBorder = BorderBorderDark;
+    }
+
+    protected void CardMouseOut()
+    {
+        CardBorder = "rz-shadow-3";
+    }
+}

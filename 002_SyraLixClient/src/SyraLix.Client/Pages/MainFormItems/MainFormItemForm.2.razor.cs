@@ -1,0 +1,171 @@
+using SyraLix.Shared.Models.MainScreenLink;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Forms;
+
+namespace SyraLix.Client.Pages.MainFormItems
+{
+    public class MainFormItemForm : MainFormItemFormBase
+    {
+        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        {
+            __builder.AddMarkupContent(0, "<style>\r\n    form .row {\r\n        margin-bottom: 16px;\r\n    }\r\n</style>\r\n\r\n");
+            Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2 = __builder;
+            Microsoft.AspNetCore.Components.RenderFragment<Microsoft.AspNetCore.Components.Forms.EditContext> __arg0 = (Microsoft.AspNetCore.Components.Forms.EditContext context) => new Microsoft.AspNetCore.Components.RenderFragment(__builder3 =>
+            {
+                __builder3.OpenElement(5, "div");
+                __builder3.AddAttribute(6, "class", "container-fluid");
+                __builder3.OpenElement(7, "div");
+                __builder3.AddAttribute(8, "class", "row");
+                __builder3.OpenElement(9, "div");
+                __builder3.AddAttribute(10, "class", "col-md-12");
+                __builder3.OpenComponent<Radzen.Blazor.RadzenFieldset>(11);
+                __builder3.AddComponentParameter(12, "Text", "Создание ссылки");
+                __builder3.AddComponentParameter(13, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) =>
+                {
+                    __builder4.OpenElement(14, "div");
+                    __builder4.AddAttribute(15, "class", "row");
+                    __builder4.OpenElement(16, "div");
+                    __builder4.AddAttribute(17, "class", "col-md-12");
+                    __builder4.OpenComponent<Radzen.Blazor.RadzenTextBox>(18);
+                    __builder4.AddComponentParameter(19, "style", "width: 100%;");
+                    __builder4.AddComponentParameter(20, "Name", "Title");
+                    __builder4.AddComponentParameter(21, "Placeholder", "Введите название");
+                    __builder4.AddComponentParameter(22, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Model.Title));
+                    __builder4.AddComponentParameter(23, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => Model.Title = __value, Model.Title))));
+                    __builder4.AddComponentParameter(24, "ValueExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<Func<string>>>(() => Model.Title));
+                    __builder4.CloseComponent();
+                    __builder4.AddMarkupContent(25, "\r\n                            ");
+                    __builder4.OpenComponent<Radzen.Blazor.RadzenRequiredValidator>(26);
+                    __builder4.AddComponentParameter(27, "Text", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("Необходимо заполнить наименование"));
+                    __builder4.AddComponentParameter(28, "Component", "Title");
+                    __builder4.AddComponentParameter(29, "Popup", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+                    __builder4.CloseComponent();
+                    __builder4.AddMarkupContent(30, "\r\n                            ");
+                    __builder4.OpenComponent<Radzen.Blazor.RadzenLengthValidator>(31);
+                    __builder4.AddComponentParameter(32, "Component", "Title");
+                    __builder4.AddComponentParameter(33, "Max", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<System.Int32>>(100));
+                    __builder4.AddComponentParameter(34, "Text", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(string.Format("Наименование не должно превышать {0} символов", 100)));
+                    __builder4.AddComponentParameter(35, "Popup", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+                    __builder4.AddComponentParameter(36, "Style", "position: absolute");
+                    __builder4.CloseComponent();
+                    __builder4.CloseElement();
+                    __builder4.CloseElement();
+                    __builder4.AddMarkupContent(37, "\r\n                    ");
+                    __builder4.OpenElement(38, "div");
+                    __builder4.AddAttribute(39, "class", "row");
+                    __builder4.OpenElement(40, "div");
+                    __builder4.AddAttribute(41, "class", "col-md-12");
+                    __builder4.OpenComponent<Radzen.Blazor.RadzenTextBox>(42);
+                    __builder4.AddComponentParameter(43, "style", "width: 100%;");
+                    __builder4.AddComponentParameter(44, "Name", "Description");
+                    __builder4.AddComponentParameter(45, "Placeholder", "Введите описание");
+                    __builder4.AddComponentParameter(46, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Model.Description));
+                    __builder4.AddComponentParameter(47, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => Model.Description = __value, Model.Description))));
+                    __builder4.AddComponentParameter(48, "ValueExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<Func<string>>>(() => Model.Description));
+                    __builder4.CloseComponent();
+                    __builder4.CloseElement();
+                    __builder4.CloseElement();
+                    __builder4.AddMarkupContent(49, "\r\n                    ");
+                    __builder4.OpenElement(50, "div");
+                    __builder4.AddAttribute(51, "class", "row");
+                    __builder4.OpenElement(52, "div");
+                    __builder4.AddAttribute(53, "class", "col-md-12");
+                    __builder4.OpenComponent<Radzen.Blazor.RadzenTextBox>(54);
+                    __builder4.AddComponentParameter(55, "style", "width: 100%;");
+                    __builder4.AddComponentParameter(56, "Name", "LinkUrl");
+                    __builder4.AddComponentParameter(57, "Placeholder", "Введите Url");
+                    __builder4.AddComponentParameter(58, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Model.LinkUrl));
+                    __builder4.AddComponentParameter(59, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => Model.LinkUrl = __value, Model.LinkUrl))));
+                    __builder4.AddComponentParameter(60, "ValueExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<Func<string>>>(() => Model.LinkUrl));
+                    __builder4.CloseComponent();
+                    __builder4.AddMarkupContent(61, "\r\n                            ");
+                    __builder4.OpenComponent<Radzen.Blazor.RadzenRequiredValidator>(62);
+                    __builder4.AddComponentParameter(63, "Text", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("Необходимо заполнить Url"));
+                    __builder4.AddComponentParameter(64, "Component", "LinkUrl");
+                    __builder4.AddComponentParameter(65, "Popup", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+                    __builder4.CloseComponent();
+                    __builder4.AddMarkupContent(66, "\r\n                            ");
+                    __builder4.OpenComponent<Radzen.Blazor.RadzenLengthValidator>(67);
+                    __builder4.AddComponentParameter(68, "Component", "LinkUrl");
+                    __builder4.AddComponentParameter(69, "Max", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<System.Int32>>(1024));
+                    __builder4.AddComponentParameter(70, "Text", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(string.Format("Url не должно превышать {0} символов", 1024)));
+                    __builder4.AddComponentParameter(71, "Popup", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+                    __builder4.AddComponentParameter(72, "Style", "position: absolute");
+                    __builder4.CloseComponent();
+                    __builder4.CloseElement();
+                    __builder4.CloseElement();
+                    __builder4.AddMarkupContent(73, "\r\n                    ");
+                    __builder4.OpenElement(74, "div");
+                    __builder4.AddAttribute(75, "class", "row");
+                    __builder4.OpenElement(76, "div");
+                    __builder4.AddAttribute(77, "class", "col-md-12");
+                    __builder4.AddMarkupContent(78, "<p class=\"mb-4\">Картинка:</p>\r\n                            ");
+                    __builder4.OpenComponent<Radzen.Blazor.RadzenFileInput<string>>(79);
+                    __builder4.AddComponentParameter(80, "Class", "w-100");
+                    __builder4.AddComponentParameter(81, "Change", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, args => OnFileInputChange(args))));
+                    __builder4.AddComponentParameter(82, "Error", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Radzen.UploadErrorEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Radzen.UploadErrorEventArgs>(this, args => OnFileInputError(args))));
+                    __builder4.AddComponentParameter(83, "Name", "ImageContent");
+                    __builder4.AddComponentParameter(84, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Model.ImageContent));
+                    __builder4.AddComponentParameter(85, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => Model.ImageContent = __value, Model.ImageContent))));
+                    __builder4.AddComponentParameter(86, "ValueExpression", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Linq.Expressions.Expression<Func<string>>>(() => Model.ImageContent));
+                    __builder4.AddComponentParameter(87, "FileName", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(FileName));
+                    __builder4.AddComponentParameter(88, "FileNameChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => FileName = __value, FileName))));
+                    __builder4.AddComponentParameter(89, "FileSize", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<System.Int64>>(FileSize));
+                    __builder4.AddComponentParameter(90, "FileSizeChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<System.Nullable<System.Int64>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.Nullable<System.Int64>>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => FileSize = __value, FileSize))));
+                    __builder4.CloseComponent();
+                    __builder4.AddMarkupContent(91, "\r\n                            ");
+                    __builder4.OpenComponent<Radzen.Blazor.RadzenRequiredValidator>(92);
+                    __builder4.AddComponentParameter(93, "Component", "ImageContent");
+                    __builder4.AddComponentParameter(94, "Text", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("Необходимо выбрать картинку"));
+                    __builder4.AddComponentParameter(95, "Popup", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+                    __builder4.AddComponentParameter(96, "Style", "position: absolute");
+                    __builder4.CloseComponent();
+                    __builder4.CloseElement();
+                    __builder4.CloseElement();
+                    __builder4.AddMarkupContent(97, "\r\n                    ");
+                    __builder4.OpenElement(98, "div");
+                    __builder4.AddAttribute(99, "class", "row");
+                    __builder4.OpenElement(100, "div");
+                    __builder4.AddAttribute(101, "class", "col-md-12");
+                    __Blazor.SyraLix.Client.Pages.MainFormItems.MainFormItemForm.TypeInference.CreateRadzenNumeric_1<int>(__builder4, 102, 103, "width: 100%;", 104, "Order", 105, "Введите порядок", 106, Model.Order, 107, Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => Model.Order = __value, Model.Order)), 108, () => Model.Order);
+                    __builder4.CloseElement();
+                    __builder4.CloseElement();
+                }));
+                __builder3.CloseComponent();
+                __builder3.CloseElement();
+                __builder3.CloseElement();
+                __builder3.AddMarkupContent(109, "\r\n        ");
+                __builder3.OpenElement(110, "div");
+                __builder3.AddAttribute(111, "class", "row justify-content-center");
+                __builder3.OpenElement(112, "div");
+                __builder3.AddAttribute(113, "class", "col-md-12 d-flex align-items-end justify-content-center");
+                __builder3.AddAttribute(114, "style", "margin-top: 16px;");
+                __builder3.OpenComponent<Radzen.Blazor.RadzenButton>(115);
+                __builder3.AddComponentParameter(116, "ButtonType", Radzen.ButtonType.Submit);
+                __builder3.AddComponentParameter(117, "Icon", "save");
+                __builder3.AddComponentParameter(118, "Text", "Сохранить");
+                __builder3.CloseComponent();
+                __builder3.AddMarkupContent(119, "\r\n                ");
+                __builder3.OpenComponent<Radzen.Blazor.RadzenButton>(120);
+                __builder3.AddComponentParameter(121, "ButtonStyle", Radzen.ButtonStyle.Light);
+                __builder3.AddComponentParameter(122, "Icon", "cancel");
+                __builder3.AddComponentParameter(123, "style", "display: inline-block; margin-left: 10px;");
+                __builder3.AddComponentParameter(124, "Text", "Отменить");
+                __builder3.AddComponentParameter(125, "Click", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, (Microsoft.AspNetCore.Components.Web.MouseEventArgs __e) => Cancel())));
+                __builder3.CloseComponent();
+                __builder3.CloseElement();
+                __builder3.CloseElement();
+                __builder3.CloseElement();
+            });
+            MainScreenLinkModel arg1 = Model;
+            Microsoft.AspNetCore.Components.EventCallback<MainScreenLinkModel> arg2 = Microsoft.AspNetCore.Components.EventCallback.Factory.Create<MainScreenLinkModel>(this, async (MainScreenLinkModel args) =>
+            {
+                await Submit(args);
+            });
+            MainScreenLinkModel arg = null;
+            EventCallback<MainScreenLinkModel> arg_ClassName = default;
+            __Blazor.SyraLix.Client.Pages.MainFormItems.MainFormItemForm.TypeInference.CreateRadzenTemplateForm_0_CaptureParameters<MainScreenLinkModel>(arg1, out arg, arg2, out arg_ClassName);
+            __Blazor.SyraLix.Client.Pages.MainFormItems.MainFormItemForm.TypeInference.CreateRadzenTemplateForm_0<MainScreenLinkModel>(__builder2, 1, 2, arg, 3, arg_ClassName, 4, __arg0);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using SyraLix.Client.Pages.Common;
+using SyraLix.Shared.Models.Notices;
+using Microsoft.AspNetCore.Authorization;
+
+namespace SyraLix.Client.Pages.Notices;
+
+[Authorize]
+public partial class NoticesList : NoticesListBase
+{
+
+}

@@ -1,0 +1,6 @@
+namespace SyraLix.Client.Pages.Project.WorkItems;
+
+public class WorkItemsBoardsBase : ProjectComponentBase
+{
+
+}

@@ -1,0 +1,18 @@
+using SyraLix.Domain.Core.Entities;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace SyraLix.Infrastructure.Persistence.Configurations;
+
+public sealed class OrganizationConfiguration : IEntityTypeConfiguration<Organization>
+{
+    public void Configure(EntityTypeBuilder<Organization> builder)
+    {
+        builder.Property(t => t.Name)
+            .HasMaxLength(1024)
+            .IsRequired();
+        
+        builder.Property(t => t.Description)
+            .IsRequired(false);
+    }
+}

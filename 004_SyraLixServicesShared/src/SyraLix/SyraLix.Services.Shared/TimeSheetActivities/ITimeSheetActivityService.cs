@@ -1,0 +1,9 @@
+using SyraLix.Shared.Models;
+
+namespace SyraLix.Services.Shared.TimeSheetActivities
+{
+    public interface ITimeSheetActivityService
+    {
+        Task<ApiResponseModel<ODataResponceModel<TimeSheetActivityShortModel>>> GetItemsShortAsync(string defaultFilter = "");
+    }
+}

@@ -1,0 +1,7 @@
+namespace SyraLix.Shared.Models
+{
+    public interface IModelWithKey
+    {
+        public long Id { get; set; }
+    }
+}

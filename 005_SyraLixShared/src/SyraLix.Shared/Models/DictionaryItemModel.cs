@@ -1,0 +1,6 @@
+namespace SyraLix.Shared.Models;
+
+public sealed class DictionaryItemModel : BaseModel
+{
+    public string Name { get; set; } = null!;
+}

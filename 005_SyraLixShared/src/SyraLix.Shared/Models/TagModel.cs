@@ -1,0 +1,9 @@
+namespace SyraLix.Shared.Models;
+
+public class TagModel : BaseModel
+{
+    /// <summary>
+    /// Тег
+    /// </summary>
+    public string Tag { get; init; } = null!;
+}

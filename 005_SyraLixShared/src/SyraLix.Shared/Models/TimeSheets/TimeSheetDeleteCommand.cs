@@ -1,0 +1,5 @@
+using MediatR;
+
+namespace SyraLix.Shared.Models.TimeSheets;
+
+public sealed class TimeSheetDeleteCommand : BaseModel, IRequest<long>;

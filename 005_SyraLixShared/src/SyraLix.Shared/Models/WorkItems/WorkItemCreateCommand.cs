@@ -1,0 +1,3 @@
+namespace SyraLix.Shared.Models.WorkItems;
+
+public sealed class WorkItemCreateCommand;

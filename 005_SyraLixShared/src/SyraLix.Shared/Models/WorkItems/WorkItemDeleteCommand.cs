@@ -1,0 +1,5 @@
+using MediatR;
+
+namespace SyraLix.Shared.Models.WorkItems;
+
+public sealed class WorkItemDeleteCommand : BaseModel, IRequest<long>;

@@ -1,0 +1,16 @@
+using MediatR;
+
+namespace SyraLix.Shared.Models.WorkItems;
+
+public sealed class WorkItemLightUpdateCommand : BaseModel, IRequest<WorkItemModel>
+{
+    /// <summary>
+    /// Наименование
+    /// </summary>
+    public string Name { get; init; } = null!;
+
+    /// <summary>
+    /// Тип
+    /// </summary>
+    public int ItemType { get; init; }
+}

@@ -1,0 +1,3 @@
+namespace SyraLix.Shared.Models.Organizations;
+
+public sealed class OrganizationDeleteCommand : BaseModel, IRequest<long>;

@@ -1,0 +1,5 @@
+namespace SyraLix.Shared.Models.SubProjectCapacities;
+
+public sealed class SubProjectCapacityDeleteCommand : BaseModel, IRequest<long>
+{
+}
