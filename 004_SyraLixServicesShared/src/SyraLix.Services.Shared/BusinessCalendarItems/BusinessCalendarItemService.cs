@@ -12,11 +12,11 @@ namespace SyraLix.Services.Shared.BusinessCalendarItems
 
         public Task<ApiResponseModel<bool>> GenerateDataForYearAsync(BusinessCalendarItemGenerateDataForYearCommand command)
         {
-            return _httpClient.PostAsync(command, ApiPath.BusinessCalendar.GenerateDataForYear, "Производственный календарь");
+            return _httpClient.PostAsync<BusinessCalendarItemGenerateDataForYearCommand, bool>(command, ApiPath.BusinessCalendar.GenerateDataForYear, "Производственный календарь");
         }
         public Task<ApiResponseModel<List<BusinessCalendarItemSchedulerModel>>> GetItemsForScheduler(BusinessCalendarItemGetSchedulerDataQuery query)
         {
-            return _httpClient.PostAsync(query, ApiPath.BusinessCalendar.GetItemsForScheduler, "Производственный календарь");
+            return _httpClient.PostAsync<BusinessCalendarItemGetSchedulerDataQuery, List<BusinessCalendarItemSchedulerModel>>(query, ApiPath.BusinessCalendar.GetItemsForScheduler, "Производственный календарь");
         }
     }
 }

@@ -13,7 +13,7 @@ namespace SyraLix.Services.Shared.CashFlowActivities
 
         public Task<ApiResponseModel<CashFlowActivityCreateCommand>> CreateAsync(CashFlowActivityCreateCommand model)
         {
-            return _httpClient.PostAsync(model, ApiPath.CashFlowActivity.Create, "Статья ДДС");
+            return _httpClient.PostAsync<CashFlowActivityCreateCommand, CashFlowActivityCreateCommand>(model, ApiPath.CashFlowActivity.Create, "Статья ДДС");
         }
         public Task<ApiResponseModel<CashFlowActivityModel>> DeleteAsync(long id)
         {
@@ -53,7 +53,7 @@ namespace SyraLix.Services.Shared.CashFlowActivities
 
         public Task<ApiResponseModel<CashFlowActivityUpdateCommand>> UpdateAsync(CashFlowActivityUpdateCommand model)
         {
-            return _httpClient.PostAsync(model, ApiPath.CashFlowActivity.Update, "Статья ДДС");
+            return _httpClient.PostAsync<CashFlowActivityUpdateCommand, CashFlowActivityUpdateCommand>(model, ApiPath.CashFlowActivity.Update, "Статья ДДС");
         }
 
         public Task<ApiResponseModel<ODataResponceModel<CashFlowActivityModel>>> GetItemsShortAsync(string defaultFilter = "")

@@ -13,23 +13,23 @@ namespace SyraLix.Services.Shared.CashFlowItems
 
         public Task<ApiResponseModel<CashFlowItemCreateCommand>> CreateAsync(CashFlowItemCreateCommand model)
         {
-            return _httpClient.PostAsync(model, ApiPath.CashFlowItem.Create, "Запись ДДС");
+            return _httpClient.PostAsync<CashFlowItemCreateCommand, CashFlowItemCreateCommand>(model, ApiPath.CashFlowItem.Create, "Запись ДДС");
         }
         public Task<ApiResponseModel<CashFlowItemsGetProfitAndLossStatementDataResponse>> GetProfitAndLossStatementDataAsync(CashFlowItemsGetProfitAndLossStatementDataRequest request)
         {
-            return _httpClient.PostAsync(request, ApiPath.CashFlowItem.GetProfitAndLossStatement, "Запись ДДС");
+            return _httpClient.PostAsync<CashFlowItemsGetProfitAndLossStatementDataRequest, CashFlowItemsGetProfitAndLossStatementDataResponse>(request, ApiPath.CashFlowItem.GetProfitAndLossStatement, "Запись ДДС");
         }
         public Task<ApiResponseModel<CashFlowItemsGetProfitAndLossStatementLinesDataResponse>> GetProfitAndLossStatementActivitiesDataAsync(CashFlowItemsGetProfitAndLossStatementActivitiesDataRequest request)
         {
-            return _httpClient.PostAsync(request, ApiPath.CashFlowItem.GetProfitAndLossStatementActivities, "Запись ДДС");
+            return _httpClient.PostAsync<CashFlowItemsGetProfitAndLossStatementActivitiesDataRequest, CashFlowItemsGetProfitAndLossStatementLinesDataResponse>(request, ApiPath.CashFlowItem.GetProfitAndLossStatementActivities, "Запись ДДС");
         }
         public Task<ApiResponseModel<CashFlowItemsGetProfitAndLossStatementLinesDataResponse>> GetProfitAndLossStatementProjectsDataAsync(CashFlowItemsGetProfitAndLossStatementProjectsDataRequest request)
         {
-            return _httpClient.PostAsync(request, ApiPath.CashFlowItem.GetProfitAndLossStatementProjects, "Запись ДДС");
+            return _httpClient.PostAsync<CashFlowItemsGetProfitAndLossStatementProjectsDataRequest, CashFlowItemsGetProfitAndLossStatementLinesDataResponse>(request, ApiPath.CashFlowItem.GetProfitAndLossStatementProjects, "Запись ДДС");
         }
         public Task<ApiResponseModel<CashFlowItemsGetProfitAndLossStatementLinesDataResponse>> GetProfitAndLossStatementItemsDataAsync(CashFlowItemsGetProfitAndLossStatementItemsDataRequest request)
         {
-            return _httpClient.PostAsync(request, ApiPath.CashFlowItem.GetProfitAndLossStatementItems, "Запись ДДС");
+            return _httpClient.PostAsync<CashFlowItemsGetProfitAndLossStatementItemsDataRequest, CashFlowItemsGetProfitAndLossStatementLinesDataResponse>(request, ApiPath.CashFlowItem.GetProfitAndLossStatementItems, "Запись ДДС");
         }
         public Task<ApiResponseModel<CashFlowItemModel>> DeleteAsync(long id)
         {
@@ -87,15 +87,15 @@ namespace SyraLix.Services.Shared.CashFlowItems
 
         public Task<ApiResponseModel<CashFlowItemUpdateCommand>> UpdateAsync(CashFlowItemUpdateCommand model)
         {
-            return _httpClient.PostAsync(model, ApiPath.CashFlowItem.Update, "Запись ДДС");
+            return _httpClient.PostAsync<CashFlowItemUpdateCommand, CashFlowItemUpdateCommand>(model, ApiPath.CashFlowItem.Update, "Запись ДДС");
         }
         public Task<ApiResponseModel<List<CashFlowItemSchedulerModel>>> GetItemsForScheduler(CashFlowItemSchedulerRequest request)
         {
-            return _httpClient.PostAsync(request, ApiPath.CashFlowItem.GetItemsForScheduler, "Запрос данных для календаря");
+            return _httpClient.PostAsync<CashFlowItemSchedulerRequest, List<CashFlowItemSchedulerModel>>(request, ApiPath.CashFlowItem.GetItemsForScheduler, "Запрос данных для календаря");
         }
         public Task<ApiResponseModel<CashFlowItemModel>> AdjustAsync(CashFlowItemsAdjustmentCommand command)
         {
-            return _httpClient.PostAsync(command, ApiPath.CashFlowItem.Adjust, "Корректировка остатка");
+            return _httpClient.PostAsync<CashFlowItemsAdjustmentCommand, CashFlowItemModel>(command, ApiPath.CashFlowItem.Adjust, "Корректировка остатка");
         }
 
     }

@@ -44,6 +44,14 @@ namespace SyraLix.Services.Shared.WorkItems
         }
 
         /// <inheritdoc />
+        public Task<ApiResponseModel<WorkItemModel>> CreateAsync(WorkItemCreateCommand command)
+        {
+            return _httpClient.PostAsync<WorkItemCreateCommand, WorkItemModel>(
+                command, "WorkItems/Create",
+                "Рабочий элемент");
+        }
+
+        /// <inheritdoc />
         public Task<ApiResponseModel<WorkItemModel>> UpdateAsync(WorkItemUpdateCommand command)
         {
             return _httpClient.PostAsync<WorkItemUpdateCommand, WorkItemModel>(

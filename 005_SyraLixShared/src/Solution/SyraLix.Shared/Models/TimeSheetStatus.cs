@@ -17,6 +17,24 @@ namespace SyraLix.Shared.Models
         /// подтвержден
         /// </summary>
         [Description("Утвержден")]
-        Approved
+        Approved,
+
+        /// <summary>
+        /// черновик: созданный, еще не утвержденный
+        /// </summary>
+        [Description("Создан")]
+        Draft = Created,
+
+        /// <summary>
+        /// на утверждении
+        /// </summary>
+        [Description("На утверждении")]
+        OnApproval = 2,
+
+        /// <summary>
+        /// новый (так его называет изменение таймшита)
+        /// </summary>
+        [Description("Создан")]
+        New = Created
     }
 }

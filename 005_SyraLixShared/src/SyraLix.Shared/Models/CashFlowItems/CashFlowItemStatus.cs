@@ -29,6 +29,30 @@ namespace SyraLix.Shared.Models.CashFlowItems
 		/// Аннулировано
 		/// </summary>
 		[Description("Аннулировано")]
-        Cancelled
+        Cancelled,
+
+		/// <summary>
+		/// В плане (так его называет список записей)
+		/// </summary>
+		[Description("План")]
+		InPlan = Plan,
+
+		/// <summary>
+		/// Исполнен (так его называет корректировка остатка)
+		/// </summary>
+		[Description("Исполнен")]
+		Actual = Done,
+
+		/// <summary>
+		/// Готово к оплате
+		/// </summary>
+		[Description("Готово к оплате")]
+		ReadyForPayment = 4,
+
+		/// <summary>
+		/// В оплате
+		/// </summary>
+		[Description("В оплате")]
+		InPayment = 5
 	}
 }

@@ -67,6 +67,12 @@ namespace SyraLix.Shared.Models.Notices
 		/// Участник удален из команды проекта
 		/// </summary>
 		[Description("Вас удалили из команды проекта")]
-		ProjectTeamRemoveMember = 202
+		ProjectTeamRemoveMember = 202,
+
+		/// <summary>
+		/// Таймшит (так его называет уведомление об отклонении)
+		/// </summary>
+		[Description("Таймшит отклонен")]
+		TimeSheet = TimeSheetReject
 	}
 }

@@ -17,6 +17,12 @@ namespace SyraLix.Shared.Models.Projects
 		/// Jira
 		/// </summary>
 		[Description("Jira")]
-		Jira
+		Jira,
+
+		/// <summary>
+		/// Azure Devops (так его называет запрос задачи из трекера)
+		/// </summary>
+		[Description("Azure Devops")]
+		VstsAzureDevops = AzureDevops
 	}
 }

@@ -29,6 +29,24 @@ namespace SyraLix.Shared.Models.WorkItems
 		/// Закрыто
 		/// </summary>
 		[Description("Закрыто")]
-		Closed
+		Closed,
+
+		/// <summary>
+		/// Новый (колонка доски)
+		/// </summary>
+		[Description("Предложено")]
+		New = Proposed,
+
+		/// <summary>
+		/// В работе (колонка доски)
+		/// </summary>
+		[Description("В работе")]
+		InProcess = Active,
+
+		/// <summary>
+		/// На проверке (колонка доски)
+		/// </summary>
+		[Description("Разрешено")]
+		InValidation = Resolved
 	}
 }

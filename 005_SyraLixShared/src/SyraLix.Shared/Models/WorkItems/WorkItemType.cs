@@ -41,6 +41,12 @@ namespace SyraLix.Shared.Models.WorkItems
 		/// Запрос на изменение
 		/// </summary>
 		[Description("Запрос на изменение")]
-		ChangeRequest
+		ChangeRequest,
+
+		/// <summary>
+		/// Пользовательская история
+		/// </summary>
+		[Description("Требование")]
+		UserStory = Requirement
 	}
 }

@@ -61,7 +61,7 @@ public sealed class CashFlowItemAdjustmentCommandHandler(IApplicationDbContext c
             Name = activity.Name,
             OrganizationId = command.OrganizationId,
             PaymentDate = command.AdjustmentDate,
-            Status = CashFlowItemStatus.Actual,
+            Status = (int)CashFlowItemStatus.Actual,
         };
 
         await _context.CashFlowItems.AddAsync(entity, cancellationToken).ConfigureAwait(false);

@@ -20,6 +20,6 @@ public class WorkItemAddCommentCommandAfterBehavior(INoticeService noticeService
         if (workItem is null)
             throw new NotFoundException("WorkItem", request.WorkItemId);
 
-        await noticeService.Create(NoticeType.WorkItemAddComment, noticeMessage, new List<string> { workItem.AssignedUserId }, cancellationToken);
+        await noticeService.Create((int)NoticeType.WorkItemAddComment, noticeMessage, new List<string> { workItem.AssignedUserId }, cancellationToken);
     }
 }

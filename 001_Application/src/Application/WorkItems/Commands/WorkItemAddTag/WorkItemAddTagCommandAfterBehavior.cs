@@ -20,6 +20,6 @@ public class WorkItemAddTagCommandAfterBehavior(INoticeService noticeService, IA
         if(workItem is null)
             throw new NotFoundException("WorkItem", request.WorkItemId);
 
-        await noticeService.Create(NoticeType.WorkItemAddTag, noticeMessage, new List<string> { workItem.AssignedUserId }, cancellationToken);
+        await noticeService.Create((int)NoticeType.WorkItemAddTag, noticeMessage, new List<string> { workItem.AssignedUserId }, cancellationToken);
     }
 }

@@ -30,10 +30,10 @@ public class TimeSheetRejectCommandAfterBehavior(IApplicationDbContext context,
             .Select(ts => new { ts.AuthorId, ts.TimeSheetDate })
             .ToListAsync(cancellationToken);
 
-        var message = string.Format(NoticeHelper.NoticeTypeMessages[NoticeType.TimeSheet],
+        var message = string.Format(NoticeHelper.NoticeTypeMessages[(int)NoticeType.TimeSheet],
             string.Join(',', users.Select(t => t.TimeSheetDate)));
 
-        await _noticeService.Create(NoticeType.TimeSheet, message,
+        await _noticeService.Create((int)NoticeType.TimeSheet, message,
             users.Select(t => t.AuthorId).ToList(),
             cancellationToken);
     }

@@ -4,6 +4,7 @@ using SyraLix.Application.Common.Mappings;
 using SyraLix.Shared.Models.TimeSheets;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
+using ApplicationTimeSheetStatus = SyraLix.Shared.Models.TimeSheetStatus;
 
 namespace SyraLix.Application.TimeSheets.Commands.TimeSheetUpdate;
 

@@ -3,6 +3,7 @@ using SyraLix.Application.Common.Interfaces;
 using SyraLix.Shared.Models.TimeSheets;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
+using ApplicationExternalTaskApiType = SyraLix.Shared.Models.Projects.ProjectExternalTaskTracker;
 namespace SyraLix.Application.TimeSheets.Queries.GetExternalTaskInfo;
 
 public sealed class GetExternalTaskInfoQueryHandler : IRequestHandler<TimeSheetGetExternalTaskInfoQuery, List<ExternalTaskModel>>

@@ -1,0 +1,10 @@
+namespace SyraLix.Shared.Models.Activities;
+
+public sealed class ActivityCreateCommand : IRequest<ActivityModel>
+{
+    public string Name { get; set; } = null!;
+
+    public string? Description { get; set; }
+
+    public long SubProjectId { get; set; }
+}

@@ -1,0 +1,3 @@
+namespace SyraLix.Shared.Models.Activities;
+
+public sealed class ActivityDeleteCommand : BaseModel, IRequest<long>;

@@ -1,0 +1,3 @@
+namespace SyraLix.Shared.Models.CashFlowActivities;
+
+public sealed class CashFlowActivityDeleteCommand : BaseModel, IRequest<long>;

@@ -1,0 +1,10 @@
+namespace SyraLix.Shared.Models.CashFlowActivities;
+
+public sealed class CashFlowActivityUpdateCommand : BaseModel, IRequest<CashFlowActivityModel>
+{
+    public string Name { get; set; } = null!;
+
+    public string? Description { get; set; }
+
+    public bool IsIncome { get; set; }
+}

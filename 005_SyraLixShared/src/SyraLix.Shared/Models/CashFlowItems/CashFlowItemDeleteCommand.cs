@@ -1,0 +1,3 @@
+namespace SyraLix.Shared.Models.CashFlowItems;
+
+public sealed class CashFlowItemDeleteCommand : BaseModel, IRequest<long>;

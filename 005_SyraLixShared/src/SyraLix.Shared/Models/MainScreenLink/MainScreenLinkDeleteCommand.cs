@@ -1,0 +1,3 @@
+namespace SyraLix.Shared.Models.MainScreenLink;
+
+public sealed class MainScreenLinkDeleteCommand : BaseModel, IRequest<long>;
