@@ -5,9 +5,14 @@ namespace SyraLix.Infrastructure.Persistence.Converters;
 
 public class ProjectExternalTaskTrackerApiPasswordProtectionConverter : ValueConverter<string, string>
 {
+    /// <summary>
+    /// The host sets the application's provider, whose keys are kept in the database.
+    /// </summary>
+    public static IDataProtectionProvider Provider { get; set; } = DataProtectionProvider.Create("SyraLix");
+
     public ProjectExternalTaskTrackerApiPasswordProtectionConverter() : base(v =>
-            DataProtectionProvider.Create("SyraLix").CreateProtector("ProjectExternalTaskTrackerApiPassword").Protect(v),
-        v => DataProtectionProvider.Create("SyraLix").CreateProtector("ProjectExternalTaskTrackerApiPassword").Unprotect(v))
+            Provider.CreateProtector("ProjectExternalTaskTrackerApiPassword").Protect(v),
+        v => Provider.CreateProtector("ProjectExternalTaskTrackerApiPassword").Unprotect(v))
     {
     }
 }
