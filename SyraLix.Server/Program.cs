@@ -17,6 +17,8 @@ using SyraLix.Shared.Constants;
 AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
 
 var builder = WebApplication.CreateBuilder(args);
+// The client's files (and Radzen's) are served from the build output in every environment, not only Development.
+builder.WebHost.UseStaticWebAssets();
 var services = builder.Services;
 
 services.AddApplicationDi();

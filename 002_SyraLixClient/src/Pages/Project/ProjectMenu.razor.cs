@@ -8,8 +8,6 @@ using Microsoft.JSInterop;
 using Radzen;
 using SyraLix.Shared.Models.Users;
 using SyraLix.Shared.Models.Projects;
-using SyraLix.Client.Services.Security;
-using SyraLix.Client.Services.Features;
 using SyraLix.Shared.Constants;
 
 namespace SyraLix.Client.Pages.Project

@@ -1,4 +1,3 @@
-using SyraLix.Client.Services.Security;
 using SyraLix.Shared.Constants;
 using SyraLix.Shared.Models.Projects;
 using Microsoft.AspNetCore.Components;

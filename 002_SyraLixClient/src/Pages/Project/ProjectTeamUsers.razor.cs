@@ -5,7 +5,6 @@ using Radzen;
 using SyraLix.Services.Shared.ProjectTeams;
 using SyraLix.Shared.Models;
 using Microsoft.AspNetCore.Authorization;
-using SyraLix.Client.Services.Security;
 using SyraLix.Shared.Constants;
 using SyraLix.Client.Pages.Components;
 using SyraLix.Client.Services.Notifications;

@@ -3,7 +3,6 @@ using SyraLix.Shared.Constants;
 using SyraLix.Services.Shared.ProjectTeams;
 using SyraLix.Shared.Models.ProjectTeams;
 using Microsoft.AspNetCore.Authorization;
-using SyraLix.Client.Services.Security;
 using SyraLix.Shared.Models;
 using SyraLix.Client.Services.Notifications;
 

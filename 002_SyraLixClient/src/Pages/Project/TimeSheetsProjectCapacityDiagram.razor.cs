@@ -4,7 +4,6 @@ using SyraLix.Shared.Models;
 using SyraLix.Client.Services.Notifications;
 using SyraLix.Services.Shared.Projects;
 using Microsoft.AspNetCore.Authorization;
-using SyraLix.Client.Services.Security;
 using SyraLix.Shared.Models.Projects;
 
 namespace SyraLix.Client.Pages.Project

@@ -1,6 +1,4 @@
-using SyraLix.Shared.Enums;
 using SyraLix.Shared.Models.Users;
-using SyraLix.Shared.Roles;
 using Microsoft.AspNetCore.Authorization;
 
 using Microsoft.FeatureManagement;

@@ -1,6 +1,5 @@
 using SyraLix.Client.Pages.Components;
 using SyraLix.Shared.Models.CashFlowActivities;
-using SyraLix.Services.Shared.AppServices;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.FeatureManagement;

@@ -1,4 +1,3 @@
-using SyraLix.Services.Shared.AppServices;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Routing;

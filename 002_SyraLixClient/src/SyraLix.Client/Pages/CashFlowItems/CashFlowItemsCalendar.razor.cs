@@ -3,7 +3,6 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using SyraLix.Client.Services.CashFlowItems;
-using SyraLix.Client.Services.Identity;
 using SyraLix.Client.Services.Notifications;
 using SyraLix.Shared.Extensions;
 using SyraLix.Shared.Models.CashFlowItems;

@@ -35,9 +35,9 @@ namespace SyraLix.Client.Pages.CashFlowItems
         protected DictionaryDropDownDataGrid ProjectsGrid { get; set; }
         protected DictionaryDropDownDataGrid SubProjectsGrid { get; set; }
 
-        protected readonly List<CashFlowItemStatusModel> Statuses =
+        protected readonly List<EnumItemModel> Statuses =
                         Extensions.AppEnumExtensions.GetDictionaryWithAttributeDescription<CashFlowItemStatus>()
-                        .Select(kv => new CashFlowItemStatusModel()
+                        .Select(kv => new EnumItemModel()
                         {
                             Id = kv.Key,
                             Name = kv.Value,
@@ -199,7 +199,7 @@ namespace SyraLix.Client.Pages.CashFlowItems
             }
             if (SubProjectsGrid != null)
             {
-                SubProjectDefaultFilter = $"{nameof(CashFlowItemsSimpleOdataModel.ProjectId)} eq {projectId}";
+                SubProjectDefaultFilter = $"{nameof(SubProjectShortModel.ProjectId)} eq {projectId}";
                 await SubProjectsGrid.ReloadData(SubProjectDefaultFilter);
             }
         }

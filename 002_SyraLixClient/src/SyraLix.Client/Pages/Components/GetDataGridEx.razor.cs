@@ -3,6 +3,7 @@ using Radzen.Blazor;
 
 namespace SyraLix.Client.Pages.Components
 {
+    [Microsoft.AspNetCore.Components.CascadingTypeParameter(nameof(TItem))]
     public class RadzenDataGridEx<TItem> : RadzenDataGrid<TItem>
     {
         //Тител в шапке таблицы

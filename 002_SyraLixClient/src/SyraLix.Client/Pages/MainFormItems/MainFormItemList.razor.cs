@@ -69,7 +69,7 @@ public class MainFormItemListBase : ComponentBase
 
     private async Task GetLinks()
     {
-        var linksResponse = await LinkPublicService.GetItemsAsync(0, 30).ConfigureAwait(false);
+        var linksResponse = await LinkPublicService.GetItemsAsync(0, 30, string.Empty, string.Empty).ConfigureAwait(false);
         if (linksResponse.IsSuccessStatus)
         {
             Links = linksResponse.EntityResult.Data.ToList();

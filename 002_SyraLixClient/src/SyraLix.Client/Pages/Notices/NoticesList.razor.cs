@@ -1,4 +1,3 @@
-using SyraLix.Client.Pages.Common;
 using SyraLix.Shared.Models.Notices;
 using Microsoft.AspNetCore.Authorization;
 

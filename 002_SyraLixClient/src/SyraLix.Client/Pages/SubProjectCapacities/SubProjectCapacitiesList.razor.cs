@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using SyraLix.Client.Helpers;
 using Microsoft.AspNetCore.Components;
 using SyraLix.Shared.Models.SubProjectCapacities;
 

@@ -20,7 +20,6 @@ namespace SyraLix.Client.Pages.SubProjectCapacities
     using Microsoft.AspNetCore.Components.WebAssembly.Http;
     using Microsoft.Extensions.Configuration;
     using Microsoft.FeatureManagement;
-    using Microsoft.FeatureManagement.Mvc;
     public class SubProjectCapacitiesList : SubProjectCapacitiesListBase
     {
         protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)

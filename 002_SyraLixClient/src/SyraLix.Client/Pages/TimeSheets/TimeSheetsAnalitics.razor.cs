@@ -1,6 +1,4 @@
 using SyraLix.Client.Pages.Components;
-using SyraLix.Client.Pages.Tasks;
-using SyraLix.Shared.Utilities;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.Configuration;
@@ -8,7 +6,6 @@ using Microsoft.FeatureManagement;
 using Radzen;
 using Radzen.Blazor;
 using System.Text.Json;
-using TimeSheet = SyraLix.Client.Shared.TimeSheets.TimeSheet;
 
 namespace SyraLix.Client.Pages.TimeSheets
 {

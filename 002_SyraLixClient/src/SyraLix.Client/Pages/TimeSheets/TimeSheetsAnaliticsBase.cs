@@ -7,7 +7,6 @@ using SyraLix.Services.Shared.TimeSheets;
 using SyraLix.Shared.Models.TimeSheets;
 using SyraLix.Client.Services.Notifications;
 using SyraLix.Client.Pages.Components;
-using SyraLix.Shared.Classes;
 
 namespace SyraLix.Client.Pages.TimeSheets
 {

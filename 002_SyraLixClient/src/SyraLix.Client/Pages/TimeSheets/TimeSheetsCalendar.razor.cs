@@ -1,11 +1,9 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.Configuration;
-using SyraLix.Client.Features;
 using Radzen;
 using Radzen.Blazor;
 using System.Security.Claims;
-using TimeSheet = SyraLix.Client.Shared.TimeSheets.TimeSheet;
 
 namespace SyraLix.Client.Pages.TimeSheets
 {

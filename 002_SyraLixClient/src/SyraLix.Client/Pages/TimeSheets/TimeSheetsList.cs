@@ -212,13 +212,13 @@ namespace SyraLix.Client.Pages.TimeSheets
                 columnsBuilder.AddComponentParameter(141, "LogicalFilterOperator", LogicalFilterOperator.Or);
                 columnsBuilder.AddAttribute(142, "Template", (RenderFragment<TimeSheetModel>)(model => cellBuilder =>
                 {
-                    if (model.Status == TimeSheetStatus.Draft)
+                    if (model.Status == (int)SyraLix.Shared.Models.TimeSheetStatus.Draft)
                     {
                         cellBuilder.OpenElement(143, "div");
                         cellBuilder.AddContent(144, model.StatusName);
                         cellBuilder.CloseElement();
                     }
-                    else if (model.Status == TimeSheetStatus.OnApproval)
+                    else if (model.Status == (int)SyraLix.Shared.Models.TimeSheetStatus.OnApproval)
                     {
                         cellBuilder.OpenComponent<RadzenBadge>(145);
                         cellBuilder.AddComponentParameter(146, "BadgeStyle", BadgeStyle.Danger);

@@ -42,7 +42,7 @@ public partial class TimeSheetsListBase : ComponentBase
     // Список внешних задач для автозаполнения
     protected List<ExternalTaskModel>   ExternalTasks = new();
     
-    protected readonly List<Shared.Models.EnumItemModel> Statuses = global::Extensions.AppEnumExtensions.GetDictionaryWithAttributeDescription<Shared.Models.TimeSheetStatus>().Select(kv => new Shared.Models.EnumItemModel
+    protected readonly List<SyraLix.Shared.Models.EnumItemModel> Statuses = global::Extensions.AppEnumExtensions.GetDictionaryWithAttributeDescription<SyraLix.Shared.Models.TimeSheetStatus>().Select(kv => new SyraLix.Shared.Models.EnumItemModel
     {
         Id = kv.Key,
         Name = kv.Value
@@ -95,7 +95,7 @@ public partial class TimeSheetsListBase : ComponentBase
     
     protected bool CanUpdateAndDeleteTimeSheet(TimeSheetModel model)
     {
-        return model.AuthorId == CurrentUserId && model.Status == (int) Shared.Models.TimeSheetStatus.Draft;
+        return model.AuthorId == CurrentUserId && model.Status == (int) SyraLix.Shared.Models.TimeSheetStatus.Draft;
     }
     
     protected bool CanCopyTimeSheet(TimeSheetModel model)

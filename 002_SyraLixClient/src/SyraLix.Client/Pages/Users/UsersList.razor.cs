@@ -4,7 +4,6 @@ using SyraLix.Client.Services;
 using SyraLix.Client.Services.Notifications;
 using SyraLix.Shared.Models;
 using SyraLix.Shared.Models.Users;
-using SyraLix.Shared.Validators.Users;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;

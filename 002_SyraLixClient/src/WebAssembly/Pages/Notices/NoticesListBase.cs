@@ -1,17 +1,13 @@
-using SyraLix.Client.Meta;
 using SyraLix.Client.Services.Users;
 using SyraLix.Client.Shared;
 using SyraLix.Services.Shared.Notices;
-using SyraLix.Services.Shared.Query;
 using SyraLix.Shared.Models;
 using SyraLix.Shared.Models.Notices;
-using SyraLix.Shared.Models.Query;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.FeatureManagement;
 using Radzen;
 using Radzen.Blazor;
-using AppContext = SyraLix.Client.Shared.AppContext;
 
 namespace SyraLix.Client.Pages.Notices
 {

@@ -24,6 +24,11 @@ public class BusinessCalendarItemsListBase : BaseListCrudPage<
     [Inject]
     private IBusinessCalendarItemService BusinessCalendarItemService { get; set; }
 
+    /// <summary>
+    /// Дни не создаются по одному: их создает генерация года.
+    /// </summary>
+    protected override BusinessCalendarItemCreateCommand PrepareCreateModel(BusinessCalendarItemModel model) => new();
+
     protected override BusinessCalendarItemUpdateCommand PrepareUpdateModel(BusinessCalendarItemModel model)
     {
         return new()

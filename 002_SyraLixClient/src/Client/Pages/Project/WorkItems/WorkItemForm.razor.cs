@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using SyraLix.Client.Pages.Components;
 using SyraLix.Client.Shared;
-using SyraLix.Shared.Dictionaries;
 using SyraLix.Shared.Models;
 using SyraLix.Shared.Models.WorkItems;
 using Microsoft.AspNetCore.Authorization;
@@ -13,8 +12,6 @@ using Microsoft.FeatureManagement;
 using Microsoft.JSInterop;
 using Radzen;
 using Radzen.Blazor;
-using WorkItemCategoryEnum = SyraLix.Shared.Dictionaries.WorkItemCategoryEnum;
-using WorkItemTypeEnum = SyraLix.Shared.Dictionaries.WorkItemTypeEnum;
 
 namespace SyraLix.Client.Pages.Project.WorkItems;
 

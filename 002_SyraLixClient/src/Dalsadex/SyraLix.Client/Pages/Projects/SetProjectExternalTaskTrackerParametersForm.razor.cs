@@ -1,4 +1,5 @@
-using SyraLix.Shared.Extensions;
+using Extensions;
+using SyraLix.Shared.Models;
 using SyraLix.Shared.Models.Projects;
 
 namespace SyraLix.Client.Pages.Projects;
@@ -7,6 +8,11 @@ public class SetProjectExternalTaskTrackerParametersFormBase : BaseCrudForm<Proj
 {
     public Action? OnSubmitComplete { get; set; }
     
+    protected IEnumerable<EnumItemModel> ExternalTaskTrackers { get; } = AppEnumExtensions
+        .GetDictionaryWithAttributeDescription<ProjectExternalTaskTracker>()
+        .Select(kv => new EnumItemModel { Id = kv.Key, Name = kv.Value })
+        .ToList();
+
     protected override bool CanLoadModel => false;
     protected override string controllerRoute => "Projects";
 

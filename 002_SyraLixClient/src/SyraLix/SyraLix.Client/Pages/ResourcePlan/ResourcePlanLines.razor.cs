@@ -3,7 +3,6 @@ using Extensions;
 using SyraLix.Services.Shared.Projects;
 using SyraLix.Services.Shared.Users;
 using SyraLix.Shared.Models;
-using SyraLix.Shared.Models.Admin.Users;
 using SyraLix.Shared.Models.Projects;
 using Microsoft.AspNetCore.Components;
 using Radzen;

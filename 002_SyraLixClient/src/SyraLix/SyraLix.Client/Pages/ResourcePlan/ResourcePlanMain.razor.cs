@@ -1,7 +1,6 @@
 using SyraLix.Client.Services.Notifications;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
-using SyraLix.Shared.Models.Admin;
 using Microsoft.FeatureManagement;
 using Radzen;
 using System.ComponentModel.DataAnnotations;

@@ -25,7 +25,7 @@ namespace SyraLix.Client.Pages.CashFlowItems
 
         protected bool IsLoading { get; private set; }
 
-        protected IEnumerable<(string, int, int)> Months { get; private set; } = default!;
+        protected IEnumerable<(string monthName, int monthInt, int yearOfMonth)> Months { get; private set; } = default!;
 
         protected override async Task OnInitializedAsync()
         {
@@ -75,7 +75,7 @@ namespace SyraLix.Client.Pages.CashFlowItems
             }
             else
             {
-                _ = NotificationService.SendError(response.ResultInfo.Title, response.ResultInfo.Message, 15000);
+                NotificationService.SendError(response.ResultInfo.Title, response.ResultInfo.Message, 15000);
             }
 
             IsLoading = false;

@@ -19,7 +19,7 @@ namespace SyraLix.Client.Pages.CashFlowItems
         public bool IsIncome { get; set; }
 
         [Parameter]
-        public IEnumerable<(string, int, int)> Months { get; set; } = default!;
+        public IEnumerable<(string monthName, int monthInt, int yearOfMonth)> Months { get; set; } = default!;
 
         [Parameter]
         public int GroupKindId { get; set; } = (int)ProfitAndLossStatementBase.GroupKind.Activity;
@@ -89,7 +89,7 @@ namespace SyraLix.Client.Pages.CashFlowItems
             }
             else
             {
-                _ = NotificationService.SendError(response.ResultInfo.Title, response.ResultInfo.Message, 15000);
+                NotificationService.SendError(response.ResultInfo.Title, response.ResultInfo.Message, 15000);
             }
 
             IsLoading = false;
@@ -118,7 +118,7 @@ namespace SyraLix.Client.Pages.CashFlowItems
             }
             else
             {
-                _ = NotificationService.SendError(response.ResultInfo.Title, response.ResultInfo.Message, 15000);
+                NotificationService.SendError(response.ResultInfo.Title, response.ResultInfo.Message, 15000);
             }
 
             IsLoading = false;
@@ -147,7 +147,7 @@ namespace SyraLix.Client.Pages.CashFlowItems
             }
             else
             {
-                _ = NotificationService.SendError(response.ResultInfo.Title, response.ResultInfo.Message, 15000);
+                NotificationService.SendError(response.ResultInfo.Title, response.ResultInfo.Message, 15000);
             }
 
             IsLoading = false;

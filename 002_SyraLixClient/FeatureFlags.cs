@@ -1,0 +1,9 @@
+namespace SyraLix.Client;
+
+/// <summary>
+/// Флаги функций (секция FeatureManagement в wwwroot/appsettings.json).
+/// </summary>
+public enum FeatureFlags
+{
+    CashFlow
+}
