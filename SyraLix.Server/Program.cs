@@ -46,7 +46,7 @@ services.AddMassTransit(x =>
 
 services.AddExceptionHandler<ApiExceptionHandler>();
 services.AddProblemDetails();
-services.AddControllers()
+services.AddControllers(o => o.SuppressImplicitRequiredAttributeForNonNullableReferenceTypes = true)
     .AddOData(o => o.Select().Filter().OrderBy().Expand().Count().SetMaxTop(1000)
         .AddRouteComponents("api/odata", ODataModel.Build()));
 

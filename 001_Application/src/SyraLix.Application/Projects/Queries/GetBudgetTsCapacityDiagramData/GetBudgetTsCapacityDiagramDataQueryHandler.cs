@@ -72,8 +72,8 @@ public sealed class GetBudgetTsCapacityDiagramDataQueryHandler
 			.Select(g => new
 			{
 				Key = g.Key,
-				Price = g.Sum(cap => cap.HoursPerDay * cap.PricePerHour),
-				Budget = g.Sum(cap => cap.PricePerHour),
+				Price = g.Sum(cap => cap.PricePerHour),
+				Budget = g.Sum(cap => cap.HoursPerDay * cap.PricePerHour),
 			});
 
 		var timeSheetsGrouppedBySubProject = await _context.TimeSheets

@@ -13,5 +13,5 @@ public sealed class ProjectTeamModel : BaseModel
 
     public string Description { get; set; }
 
-    public bool IsDefauls { get; set; }
+    public bool IsDefault { get; set; }
 }

@@ -38,13 +38,14 @@ public sealed class GetResourcePlanQueryHandler : IRequestHandler<GetResourcePla
 
         var usersQuery = _context.Users
             .OrderBy(user => user.LastName)
-            .Skip(request.Skip)
-            .Take(request.Top);
+            .AsQueryable();
 
         if (request.UserIds is not null && request.UserIds.Count > 0)
             usersQuery = usersQuery.Where(user => request.UserIds.Contains(user.Id));
 
         var userCapacitiesList = await usersQuery
+            .Skip(request.Skip)
+            .Take(request.Top)
             .Select(user => new ResourcePlanQueryDataLine
             {
                 UserId = user.Id,

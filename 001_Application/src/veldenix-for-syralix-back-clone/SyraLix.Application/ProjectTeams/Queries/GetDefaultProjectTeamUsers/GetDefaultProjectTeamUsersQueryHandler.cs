@@ -29,6 +29,8 @@ public sealed class GetDefaultProjectTeamUsersQueryHandler : IRequestHandler<Get
     private async Task<List<ProjectTeamUserModel>> HandleInternal(GetDefaultProjectTeamUsersQuery request, CancellationToken cancellationToken)
     {
         Project project = await _context.Projects.Include(p => p.ProjectTeams).SingleOrDefaultAsync(p => p.Id == request.ProjectId, cancellationToken).ConfigureAwait(false);
+        if (project is null)
+            throw new NotFoundException(nameof(Project), request.ProjectId);
 
         if(project.ProjectTeams.Any(t => t.IsDefault) == false)
         {
