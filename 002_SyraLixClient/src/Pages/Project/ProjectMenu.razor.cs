@@ -12,7 +12,7 @@ using SyraLix.Shared.Constants;
 
 namespace SyraLix.Client.Pages.Project
 {
-    public class ProjectMenuBase : ComponentBase
+    public class ProjectMenuBase : ComponentBase, IDisposable
     {
         protected ProjectModel Project { get; set; } = null!;
         protected long ProjectId { get; set; }
@@ -37,8 +37,30 @@ namespace SyraLix.Client.Pages.Project
         protected override async Task OnInitializedAsync()
         {
             await base.OnInitializedAsync();
-            var arr = NavManager.Uri.Split('/');
-            ProjectId = Int64.Parse(arr[arr.Length - 2]);
+            NavManager.LocationChanged += OnLocationChanged;
+            await LoadProjectAsync();
+        }
+
+        public void Dispose() => NavManager.LocationChanged -= OnLocationChanged;
+
+        private async void OnLocationChanged(object? sender, Microsoft.AspNetCore.Components.Routing.LocationChangedEventArgs args)
+        {
+            await LoadProjectAsync();
+            await InvokeAsync(StateHasChanged);
+        }
+
+        /// <summary>
+        /// Проект из адреса страницы: project/{id}/...
+        /// </summary>
+        private async Task LoadProjectAsync()
+        {
+            var arr = NavManager.ToBaseRelativePath(NavManager.Uri).Split('/', '?', '#');
+            if (arr.Length < 2 || arr[0] != "project" || !long.TryParse(arr[1], out var projectId) || projectId == ProjectId)
+            {
+                return;
+            }
+
+            ProjectId = projectId;
 
             var response = await _projectService.GetItemAsync(ProjectId);
             if (response.IsSuccessStatus)

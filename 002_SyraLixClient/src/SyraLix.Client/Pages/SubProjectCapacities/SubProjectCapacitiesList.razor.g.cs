@@ -56,7 +56,7 @@ namespace SyraLix.Client.Pages.SubProjectCapacities
                     __builder3.AddComponentParameter(25, "ObjectODataServiceRoute", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>("UsersOdata"));
                     __builder3.AddComponentParameter(26, "SelectedObjectIdChanged", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<System.String>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.String>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Action<System.String>>(args => { model.UserId = args; }))));
                     __builder3.AddComponentParameter(27, "SelectedObjectId", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(model.UserId));
-                    __builder3.AddComponentParameter(28, "Name", "ApproverId");
+                    __builder3.AddComponentParameter(28, "Name", "UserId");
                     __builder3.AddComponentParameter(29, "Required", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Boolean>(true));
                     __builder3.AddComponentParameter(30, "SelectedValue", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.String>(model?.UserName));
                     __builder3.CloseComponent();

@@ -15,6 +15,8 @@ using System.Net.Http.Json;
 
 namespace SyraLix.Client.Pages.SubProjects
 {
+    [Microsoft.AspNetCore.Authorization.Authorize(Policy = "CanViewProjects")]
+    [Route("/subprojectslist")]
     public class SubProjectsList : SubProjectsListBase
     {
         protected override void BuildRenderTree(RenderTreeBuilder builder)

@@ -85,6 +85,13 @@ namespace SyraLix.Client.Pages.Projects
             columns.OpenComponent<RadzenDataGridColumn<ProjectModel>>(39);
             columns.AddComponentParameter(40, "Property", "Name");
             columns.AddComponentParameter(41, "Title", "Название");
+            columns.AddAttribute(1000, "Template", (RenderFragment<ProjectModel>)(model => cell =>
+            {
+                cell.OpenElement(0, "a");
+                cell.AddAttribute(1, "href", $"project/{model.Id}/main");
+                cell.AddContent(2, model.Name);
+                cell.CloseElement();
+            }));
             columns.AddAttribute(42, "EditTemplate", (RenderFragment<ProjectModel>)(model => cell =>
             {
                 cell.OpenComponent<RadzenTextBox>(43);
