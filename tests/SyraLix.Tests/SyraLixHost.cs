@@ -38,4 +38,50 @@ public sealed class SyraLixHost : WebApplicationFactory<Program>
     }
 
     public T Service<T>(IServiceScope scope) where T : notnull => scope.ServiceProvider.GetRequiredService<T>();
+
+    /// <summary>
+    /// Runs an action on the host's database context.
+    /// </summary>
+    public async Task<T> Db<T>(Func<ApplicationDbContext, Task<T>> action)
+    {
+        using var scope = Services.CreateScope();
+        return await action(Service<ApplicationDbContext>(scope));
+    }
+}
+
+public static class ApiClientExtensions
+{
+    public static async Task<T> Post<T>(this HttpClient client, string route, object body)
+    {
+        var response = await client.PostAsJsonAsync(route, body);
+        Assert.True(response.IsSuccessStatusCode, $"{route}: {(int)response.StatusCode} {await response.Content.ReadAsStringAsync()}");
+        return (await response.Content.ReadFromJsonAsync<T>())!;
+    }
+
+    public static async Task<T> Put<T>(this HttpClient client, string route, object body)
+    {
+        var response = await client.PutAsJsonAsync(route, body);
+        Assert.True(response.IsSuccessStatusCode, $"{route}: {(int)response.StatusCode} {await response.Content.ReadAsStringAsync()}");
+        return (await response.Content.ReadFromJsonAsync<T>())!;
+    }
+
+    public static async Task<long> Delete(this HttpClient client, string route)
+    {
+        var response = await client.DeleteAsync(route);
+        Assert.True(response.IsSuccessStatusCode, $"{route}: {(int)response.StatusCode} {await response.Content.ReadAsStringAsync()}");
+        return await response.Content.ReadFromJsonAsync<long>();
+    }
+
+    /// <summary>
+    /// The ProblemDetails detail of a refused call, which the client shows.
+    /// </summary>
+    public static async Task<string> Refused(this Task<HttpResponseMessage> call, System.Net.HttpStatusCode status = System.Net.HttpStatusCode.BadRequest)
+    {
+        var response = await call;
+        Assert.Equal(status, response.StatusCode);
+        return (await response.Content.ReadFromJsonAsync<SyraLix.Shared.Models.ProblemDetail>())!.Detail!;
+    }
+
+    public static async Task<List<T>> OData<T>(this HttpClient client, string query)
+        => (await client.GetFromJsonAsync<SyraLix.Shared.Models.ODataResponceModel<T>>("odata/" + query))!.Data.ToList();
 }
