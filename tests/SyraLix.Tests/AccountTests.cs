@@ -5,7 +5,8 @@ using SyraLix.Shared.Models;
 
 namespace SyraLix.Tests;
 
-public class AccountTests(SyraLixHost host) : IClassFixture<SyraLixHost>
+[Collection(nameof(SyraLixHost))]
+public class AccountTests(SyraLixHost host)
 {
     [Fact]
     public async Task SeededAdmin_LogsIn_AndUserInfoListsTheAdminRole_ThenLogsOut()

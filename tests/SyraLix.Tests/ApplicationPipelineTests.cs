@@ -11,7 +11,8 @@ namespace SyraLix.Tests;
 /// <summary>
 /// The application's MediatR pipeline (validators, handlers) as the host joins it, on PostgreSQL.
 /// </summary>
-public class ApplicationPipelineTests(SyraLixHost host) : IClassFixture<SyraLixHost>
+[Collection(nameof(SyraLixHost))]
+public class ApplicationPipelineTests(SyraLixHost host)
 {
     [Fact]
     public async Task ProjectCreate_RejectsAnInvalidCommandWithTheValidatorsMessage_AndCreatesAValidOne()

@@ -13,7 +13,8 @@ namespace SyraLix.Tests;
 /// <summary>
 /// J3–J9 through the API the client calls.
 /// </summary>
-public class ProjectsTests(SyraLixHost host) : IClassFixture<SyraLixHost>
+[Collection(nameof(SyraLixHost))]
+public class ProjectsTests(SyraLixHost host)
 {
     private async Task<(HttpClient Client, string AdminId)> SignInAsync()
     {

@@ -8,6 +8,12 @@ using SyraLix.Infrastructure.Persistence;
 namespace SyraLix.Tests;
 
 /// <summary>
+/// All test classes share one host: the program keeps process-wide state (the data-protection provider of the password converter).
+/// </summary>
+[CollectionDefinition(nameof(SyraLixHost))]
+public sealed class SyraLixHostCollection : ICollectionFixture<SyraLixHost>;
+
+/// <summary>
 /// The server as the program starts it, on a fresh PostgreSQL database of its own.
 /// </summary>
 public sealed class SyraLixHost : WebApplicationFactory<Program>

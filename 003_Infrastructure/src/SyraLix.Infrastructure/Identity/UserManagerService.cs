@@ -1,3 +1,5 @@
+using FluentValidation;
+using FluentValidation.Results;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.EntityFrameworkCore;
 using SyraLix.Application.Common.Exceptions;
@@ -36,8 +38,12 @@ public sealed class UserManagerService(UserManager<ApplicationUser> userManager,
     public async Task<UserModel> UpdateAsync(UserEditModel model, CancellationToken cancellationToken)
     {
         var user = await FindAsync(model.Id);
-        user.UserName = model.UserName;
-        user.Email = model.UserName;
+        if (!string.IsNullOrEmpty(model.UserName))
+        {
+            user.UserName = model.UserName;
+            user.Email = model.UserName;
+        }
+
         user.LastName = model.LastName;
         user.FirstName = model.FirstName;
         user.MidName = model.MidName;
@@ -84,7 +90,7 @@ public sealed class UserManagerService(UserManager<ApplicationUser> userManager,
     {
         if (!result.Succeeded)
         {
-            throw new InvalidArgumentException(string.Join(" ", result.Errors.Select(e => e.Description)), "model");
+            throw new ValidationException(result.Errors.Select(e => new ValidationFailure(e.Code, e.Description)));
         }
     }
 }

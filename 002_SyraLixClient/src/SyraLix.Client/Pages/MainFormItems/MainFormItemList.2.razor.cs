@@ -5,6 +5,7 @@ using Microsoft.AspNetCore.Components.Authorization;
 
 namespace SyraLix.Client.Pages.MainFormItems
 {
+    [Microsoft.AspNetCore.Components.Route("/")]
     public class MainFormItemList : MainFormItemListBase
     {
         protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)

@@ -25,7 +25,7 @@ namespace SyraLix.Client.Pages.Users
 
         protected IEnumerable<RoleModel> AllRoles { get; set; }
 
-        protected IEnumerable<string> SelectedRoles { get; set; }
+        protected IEnumerable<string> SelectedRoles { get; set; } = new List<string>();
 
         protected override async Task OnInitializedAsync()
         {

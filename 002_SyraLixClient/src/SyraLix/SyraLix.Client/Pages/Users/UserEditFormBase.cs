@@ -38,7 +38,7 @@ namespace SyraLix.Client.Pages.Users
             {
                 UserModel = userResponse.EntityResult;
 
-                SelectedRoles = UserModel.Roles.Split(',').ToList();
+                SelectedRoles = (UserModel.Roles ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries).ToList();
             }
             else
             {
