@@ -22,6 +22,11 @@ public sealed class SyraLixHost : WebApplicationFactory<Program>
     public const string AdminPassword = "Admin123!";
 
     private static int _databases;
+
+    /// <summary>
+    /// The SMTP server the host's Smtp settings point at.
+    /// </summary>
+    public SmtpSink Smtp { get; } = new();
     private readonly string _database = $"syralix_tests_{Environment.ProcessId}_{Interlocked.Increment(ref _databases)}";
 
     protected override void ConfigureWebHost(IWebHostBuilder builder)
@@ -30,6 +35,8 @@ public sealed class SyraLixHost : WebApplicationFactory<Program>
         builder.UseSetting("ConnectionStrings:SyraLix", connectionString);
         builder.UseSetting("Admin:Email", AdminEmail);
         builder.UseSetting("Admin:Password", AdminPassword);
+        builder.UseSetting("Smtp:Host", "127.0.0.1");
+        builder.UseSetting("Smtp:Port", Smtp.Port.ToString());
         AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
         using var context = new ApplicationDbContext(new DbContextOptionsBuilder<ApplicationDbContext>().UseNpgsql(connectionString).Options);
         context.Database.EnsureDeleted();
