@@ -2,6 +2,7 @@ using System.Security.Claims;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.OData.Query;
+using Microsoft.AspNetCore.OData.Query.Wrapper;
 using Microsoft.AspNetCore.OData.Results;
 using Microsoft.AspNetCore.OData.Routing.Controllers;
 using SyraLix.Application.Common.Mappings;
@@ -76,12 +77,14 @@ public sealed class WorkItemsOdataController(ApplicationDbContext context) : ODa
 
 /// <summary>
 /// Таймшиты: пользователь видит свои, утверждающий — и таймшиты своих проектов, администраторы — все.
+/// Итоги $apply (groupby/aggregate) уходят простым массивом JSON: так их читает клиент.
 /// </summary>
-public sealed class TimeSheetsOdataController(ApplicationDbContext context) : ODataSetController<TimeSheetModel>(context)
+[Authorize]
+public sealed class TimeSheetsOdataController(ApplicationDbContext context) : ODataController
 {
-    protected override IQueryable<TimeSheetModel> Query()
+    private IQueryable<TimeSheetModel> Query()
     {
-        var query = Context.TimeSheets.AsQueryable();
+        var query = context.TimeSheets.AsQueryable();
         if (!User.IsInRole(UserConstants.RoleNameAdmin) && !User.IsInRole(UserConstants.RoleNameTimeSheetAdmin))
         {
             var userId = User.FindFirstValue(ClaimTypes.NameIdentifier);
@@ -90,6 +93,21 @@ public sealed class TimeSheetsOdataController(ApplicationDbContext context) : OD
 
         return query.Select(TimeSheetMappers.MapToModelExpr);
     }
+
+    public IActionResult Get(ODataQueryOptions<TimeSheetModel> options)
+    {
+        var settings = new ODataQuerySettings();
+        if (options.Apply is null)
+        {
+            return Ok(options.ApplyTo(Query(), settings));
+        }
+
+        var rows = options.Apply.ApplyTo(Query(), settings).Cast<DynamicTypeWrapper>().ToList();
+        return new JsonResult(rows.Select(row => row.Values));
+    }
+
+    [EnableQuery]
+    public SingleResult<TimeSheetModel> Get(long key) => SingleResult.Create(Query().Where(m => m.Id == key));
 }
 
 /// <summary>

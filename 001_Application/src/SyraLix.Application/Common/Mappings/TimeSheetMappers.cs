@@ -30,12 +30,24 @@ public static class TimeSheetMappers
 
     public static TimeSheetModel MapToModel(this TimeSheet entity) => MapToModelExpr.Compile()(entity);
 
+    public static void Map(this TimeSheetCreateCommand command, TimeSheet entity)
+    {
+        entity.TimeSheetDate = command.TimeSheetDate.Date;
+        entity.ProjectId = command.ProjectId;
+        entity.SubProjectId = command.SubProjectId;
+        entity.ActivityId = command.ActivityId;
+        entity.Description = command.Description;
+        entity.Hours = command.Hours;
+        entity.ExternalTaskId = command.ExternalTaskId;
+        entity.ExternalTaskUrl = command.ExternalTaskUrl;
+    }
+
     /// <summary>
     /// Изменяет поля таймшита; дата создания остается прежней.
     /// </summary>
     public static void Map(this TimeSheetUpdateCommand command, TimeSheet entity, IDateTimeService dateTimeService)
     {
-        entity.TimeSheetDate = command.TimeSheetDate;
+        entity.TimeSheetDate = command.TimeSheetDate.Date;
         entity.ProjectId = command.ProjectId;
         entity.SubProjectId = command.SubProjectId;
         entity.ActivityId = command.ActivityId;

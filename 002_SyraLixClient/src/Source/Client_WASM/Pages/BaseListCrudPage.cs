@@ -174,7 +174,6 @@ public abstract class BaseListCrudPage<TModel, TCreateModel, TUpdateModel> : Bas
             ApiResponseModel<TModel> resultApiResult = await _httpClient.DeleteAsync<TModel>($"{ObjectControllerRoute}/{DeleteActionServiceRoute}/{model.Id}", ObjectTitle).ConfigureAwait(false);
             if (resultApiResult.IsSuccessStatus)
             {
-                Objects.ToList().Remove(model);
                 await Grid.FirstPage(true);
 
                 NotificationService.SendSuccess(resultApiResult.ResultInfo.Title, resultApiResult.ResultInfo.Message);

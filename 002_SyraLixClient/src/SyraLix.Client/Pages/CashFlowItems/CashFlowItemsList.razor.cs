@@ -188,7 +188,7 @@ namespace SyraLix.Client.Pages.CashFlowItems
         protected async Task OnProjectChange(object value, CashFlowItemModel model)
         {
             model.SubProjectId = null;
-            await ReloadSubProjects((long)value, model);
+            await ReloadSubProjects(((long?)value ?? 0), model);
         }
 
         private async Task ReloadSubProjects(long projectId, CashFlowItemModel model)

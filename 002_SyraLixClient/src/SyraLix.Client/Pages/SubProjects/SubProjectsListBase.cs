@@ -129,7 +129,7 @@ public class SubProjectsListBase : BaseListCrudPage<SubProjectModel,
     {
         if (model != null)
         {
-            model.ProjectId = (long)value;
+            model.ProjectId = ((long?)value ?? 0);
         }
     }
 

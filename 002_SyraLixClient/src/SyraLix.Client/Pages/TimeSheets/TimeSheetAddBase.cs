@@ -95,18 +95,18 @@ namespace SyraLix.Client.Pages.TimeSheets
 
         protected async Task OnProjectChange(object value, TimeSheetCreateCommand model)
         {
-            await ReloadSubProjects((long)value, model);
+            await ReloadSubProjects(((long?)value ?? 0), model);
             await ReloadActivities(0, model);
         }
 
         protected async Task OnSubProjectChange(object value, TimeSheetCreateCommand model)
         {
-            await ReloadActivities((long)value, model);
+            await ReloadActivities(((long?)value ?? 0), model);
         }
 
         protected void OnActivityChange(object value, TimeSheetCreateCommand model)
         {
-            model.ActivityId = (long)value;
+            model.ActivityId = ((long?)value ?? 0);
         }
 
         private async Task ReloadSubProjects(long projectId, TimeSheetCreateCommand model)

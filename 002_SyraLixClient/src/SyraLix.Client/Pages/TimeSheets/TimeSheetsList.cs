@@ -62,6 +62,13 @@ namespace SyraLix.Client.Pages.TimeSheets
             builder.CloseComponent();
             builder.AddMarkupContent(32, "\r\n");
 
+            builder.OpenComponent<RadzenButton>(1000);
+            builder.AddComponentParameter(1001, "Text", "Загрузить из XLS");
+            builder.AddComponentParameter(1002, "Icon", "upload_file");
+            builder.AddComponentParameter(1003, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, OpenImportForm));
+            builder.AddComponentParameter(1004, "Class", "mb-4 mr-2");
+            builder.CloseComponent();
+
             builder.OpenComponent<RadzenButton>(33);
             builder.AddComponentParameter(34, "Icon", "filter_alt_off");
             builder.AddComponentParameter(35, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, ClearFilter));

@@ -77,7 +77,6 @@ public partial class TimeSheetsListBase : ComponentBase
 
             if (deleteResponse.IsSuccessStatus)
             {
-                Objects.ToList().Remove(model);
                 await Grid.FirstPage(true);
                 NotificationService.SendSuccess(deleteResponse.ResultInfo.Title,
                     deleteResponse.ResultInfo.Message);

@@ -121,17 +121,17 @@ public partial class TimeSheetsListBase : ComponentBase
     
     protected async Task OnProjectChange(object value,TimeSheetModel model)
     {
-        await ReloadSubProjects((long)value, model);
+        await ReloadSubProjects(((long?)value ?? 0), model);
         await ReloadActivities(0, model);
     }
     protected async Task OnSubProjectChange(object value,TimeSheetModel model)
     {
-        await ReloadActivities((long)value, model);
+        await ReloadActivities(((long?)value ?? 0), model);
     }
 
     protected void OnActivityChange(object value, TimeSheetModel model)
     {
-        model.ActivityId = (long)value;
+        model.ActivityId = ((long?)value ?? 0);
         
     }
     

@@ -42,7 +42,7 @@ public class TimeSheetActivitiesListBase: BaseListCrudPage<ActivityModel,Activit
     {
         if (model != null)
         {
-            model.SubProjectId = (long)value;
+            model.SubProjectId = ((long?)value ?? 0);
         }
     }
 
