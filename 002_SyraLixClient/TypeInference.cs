@@ -144,7 +144,8 @@ namespace __Blazor.SyraLix.Client.Pages.CashFlowItems.ProfitAndLossStatement
             builder.OpenComponent<RadzenDatePicker<TValue>>(seq);
             builder.AddComponentParameter(s0, "ShowTime", showTime);
             builder.AddComponentParameter(s1, "DateFormat", dateFormat);
-            builder.AddComponentParameter(s2, "Change", change);
+            // RadzenDatePicker raises Change with a DateTime?.
+            builder.AddComponentParameter(s2, "Change", new EventCallback<DateTime?>(null, (Func<DateTime?, Task>)(date => change.InvokeAsync((TValue)(object)date!.Value))));
             builder.AddComponentParameter(s3, "Name", name);
             builder.AddComponentParameter(s4, "Value", value);
             builder.AddComponentParameter(s5, "ValueChanged", valueChanged);

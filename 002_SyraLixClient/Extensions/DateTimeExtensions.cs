@@ -22,7 +22,7 @@ public static class DateTimeExtensions
         var result = new List<(string, int, int)>();
         for (var month = new DateTime(from.Year, from.Month, 1); month < to; month = month.AddMonths(1))
         {
-            result.Add((month.ToString("MMMM yyyy", CultureInfo.CurrentCulture), month.Month, month.Year));
+            result.Add((month.ToString("MMMM", CultureInfo.CurrentCulture), month.Month, month.Year));
         }
 
         return result;

@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Identity;
+using Microsoft.EntityFrameworkCore;
 using SyraLix.Domain.Core.Entities;
 using SyraLix.Infrastructure.Persistence;
 using SyraLix.Shared;
@@ -6,7 +7,7 @@ using SyraLix.Shared;
 namespace SyraLix.Server.Infrastructure;
 
 /// <summary>
-/// Схема из модели EF, роли по умолчанию и администратор из конфигурации (секция Admin), если их нет.
+/// Схема из модели EF, роли по умолчанию, статьи корректировки остатка и администратор из конфигурации (секция Admin), если их нет.
 /// </summary>
 public static class SeedData
 {
@@ -24,6 +25,22 @@ public static class SeedData
                 await roleManager.CreateAsync(new ApplicationRole { Name = role });
             }
         }
+
+        // The balance adjustment (J23) books the difference to these two locked articles.
+        foreach (var isIncome in new[] { true, false })
+        {
+            if (!await context.CashFlowActivities.AnyAsync(a => a.IsAdjustment && a.IsIncome == isIncome))
+            {
+                context.CashFlowActivities.Add(new CashFlowActivity
+                {
+                    Name = isIncome ? "Корректировка остатка (приход)" : "Корректировка остатка (расход)",
+                    IsIncome = isIncome,
+                    IsAdjustment = true
+                });
+            }
+        }
+
+        await context.SaveChangesAsync();
 
         var email = configuration["Admin:Email"];
         var password = configuration["Admin:Password"];

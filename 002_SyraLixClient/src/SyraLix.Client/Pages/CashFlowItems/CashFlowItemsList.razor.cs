@@ -195,7 +195,7 @@ namespace SyraLix.Client.Pages.CashFlowItems
         {
             if (model != null && model.ProjectId != projectId)
             {
-                model.ProjectId = projectId;
+                model.ProjectId = projectId > 0 ? projectId : null;
             }
             if (SubProjectsGrid != null)
             {

@@ -131,6 +131,11 @@ public static class CashFlowItemCumulativeTotalHelper
         }
 
         var initAmount = initModel.Amount;
+        if (initModel.PaymentDate.Date == startDate.Date)
+        {
+            // the first day opens with the balance before its own payments
+            initAmount -= initModel.IncomeAmount + initModel.OutcomeAmount;
+        }
 
         for (var day = startDate.Date; day.Date <= endDate.Date; day = day.AddDays(1))
         {
