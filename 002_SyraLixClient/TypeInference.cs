@@ -219,3 +219,28 @@ namespace __Blazor.SyraLix.Client.Pages.Components.UserDropDownDataGridMultiple
                 s14, value, s15, valueChanged, s16, valueExpression, s17, columns, s18, reference);
     }
 }
+
+namespace __Blazor.SyraLix.Client.Pages.Project.WorkItems.WorkItemsBoardComponents.WorkItemsBoard
+{
+    internal static class TypeInference
+    {
+        public static void CreateRadzenDropDown_0<TValue>(RenderTreeBuilder builder, int seq, int s0, System.Collections.IEnumerable data, int s1, string textProperty,
+            int s2, string valueProperty, int s3, string placeholder, int s4, EventCallback<object> change, int s5, bool multiple, int s6, bool allowClear,
+            int s7, string style, int s8, TValue value, int s9, EventCallback<TValue> valueChanged, int s10, Expression<Func<TValue>> valueExpression)
+        {
+            builder.OpenComponent<RadzenDropDown<TValue>>(seq);
+            builder.AddComponentParameter(s0, "Data", data);
+            builder.AddComponentParameter(s1, "TextProperty", textProperty);
+            builder.AddComponentParameter(s2, "ValueProperty", valueProperty);
+            builder.AddComponentParameter(s3, "Placeholder", placeholder);
+            builder.AddComponentParameter(s4, "Change", change);
+            builder.AddComponentParameter(s5, "Multiple", multiple);
+            builder.AddComponentParameter(s6, "AllowClear", allowClear);
+            builder.AddComponentParameter(s7, "Style", style);
+            builder.AddComponentParameter(s8, "Value", value);
+            builder.AddComponentParameter(s9, "ValueChanged", valueChanged);
+            builder.AddComponentParameter(s10, "ValueExpression", valueExpression);
+            builder.CloseComponent();
+        }
+    }
+}

@@ -34,6 +34,7 @@ public static class ODataModel
         builder.EntitySet<RoleModel>("RolesOdata");
         builder.EntitySet<OrganizationModel>("OrganizationsOdata");
         builder.EntitySet<WorkItemModel>("WorkItemsOdata");
+        builder.EntitySet<WorkItemCommentModel>("WorkItemCommentsOdata");
         builder.EntitySet<NoticeUserModel>("NoticesOdata");
         builder.EntitySet<CashFlowActivityModel>("CashFlowActivitiesOdata");
         builder.EntitySet<CashFlowItemModel>("CashFlowItemsOdata");

@@ -70,6 +70,11 @@ public sealed class MainScreenLinksOdataController(ApplicationDbContext context)
     protected override IQueryable<MainScreenLinkModel> Query() => Context.MainScreenLinks.Select(MainScreenLinkMappers.MapToModelExpr);
 }
 
+public sealed class WorkItemCommentsOdataController(ApplicationDbContext context) : ODataSetController<WorkItemCommentModel>(context)
+{
+    protected override IQueryable<WorkItemCommentModel> Query() => Context.WorkItemComments.Select(WorkItemMappers.CommentToModelExpr);
+}
+
 public sealed class WorkItemsOdataController(ApplicationDbContext context) : ODataSetController<WorkItemModel>(context)
 {
     protected override IQueryable<WorkItemModel> Query() => Context.WorkItems.Select(WorkItemMappers.MapToModelExpr);

@@ -28,7 +28,7 @@ public class NoticeService(IApplicationDbContext context, IDateTimeService dateT
             CreatedAt = _dateTimeService.Now.DateTime,
             Message = noticeMessage,
             NoticeTypeId = noticeTypeId,
-            NoticeQueueItems = userIds.Select(authorId => new NoticeQueueItem
+            NoticeQueueItems = userIds.Where(id => !string.IsNullOrEmpty(id)).Distinct().Select(authorId => new NoticeQueueItem
             {
                 IsRead = false,
                 RecipientId = authorId

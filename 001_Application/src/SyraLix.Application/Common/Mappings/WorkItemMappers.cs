@@ -76,7 +76,7 @@ public static class WorkItemMappers
         entity.SprintId = command.SprintId;
     }
 
-    public static WorkItemCommentModel MapToModel(this WorkItemComment entity) => new()
+    public static readonly Expression<Func<WorkItemComment, WorkItemCommentModel>> CommentToModelExpr = entity => new WorkItemCommentModel
     {
         Id = entity.Id,
         Description = entity.Description,
@@ -86,6 +86,8 @@ public static class WorkItemMappers
         LinkedCommentId = entity.LinkedCommentId,
         WorkItemId = entity.WorkItemId
     };
+
+    public static WorkItemCommentModel MapToModel(this WorkItemComment entity) => CommentToModelExpr.Compile()(entity);
 
     public static WorkItemTagModel MapToModel(this WorkItemTag entity) => new()
     {

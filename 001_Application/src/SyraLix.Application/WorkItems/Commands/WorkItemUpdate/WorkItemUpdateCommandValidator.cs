@@ -18,7 +18,7 @@ public sealed class WorkItemUpdateCommandValidator : AbstractValidator<WorkItemU
         RuleFor(v => v.Name).NotEmpty().WithMessage(_ => $"Название обязательно для заполнения.").MaximumLength(1024)
             .WithMessage(_ => $"Название не должно превышать {1024} символов");
         RuleFor(v => v.Status).GreaterThanOrEqualTo((int)Enums.WorkItemStatus.New).WithMessage(_ => StatusRequiredValidatorText);
-        RuleFor(v => v.ItemType).GreaterThanOrEqualTo((int)Enums.WorkItemType.Task).WithMessage(_ => ItemTypeRequiredValidatorText);
+        RuleFor(v => v.ItemType).GreaterThanOrEqualTo((int)Enums.WorkItemType.Bug).WithMessage(_ => ItemTypeRequiredValidatorText);
         RuleFor(v => v.AssignedUserId).NotEmpty().WithMessage(_ => AssignedUserIdRequiredValidatorText);
     }
 }

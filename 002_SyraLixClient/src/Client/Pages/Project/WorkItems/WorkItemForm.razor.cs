@@ -191,7 +191,7 @@ public class WorkItemForm : WorkItemFormBase
                 field.AddComponentParameter(1, "EntityName", "Этап проекта");
                 field.AddComponentParameter(2, "ObjectODataServiceRoute", "SubProjectsOdata");
                 field.AddComponentParameter(3, "SelectedObjectIdChanged", EventCallback.Factory.Create<long?>(this, async args => await OnSubProjectChange(args)));
-                field.AddComponentParameter(4, "SelectedObjectId", (long?)WorkItem.SprintId.GetValueOrDefault());
+                field.AddComponentParameter(4, "SelectedObjectId", WorkItem.SprintId);
                 field.AddComponentParameter(5, "DefaultFilter", SubProjectsDefaultFilter);
                 field.CloseComponent();
             });
@@ -297,7 +297,7 @@ public class WorkItemForm : WorkItemFormBase
             field.AddComponentParameter(1, "EntityName", "Рабочий элемент");
             field.AddComponentParameter(2, "ObjectODataServiceRoute", "WorkItemsOdata");
             field.AddComponentParameter(3, "SelectedObjectIdChanged", EventCallback.Factory.Create<long?>(this, args => { OnParentChange(args); }));
-            field.AddComponentParameter(4, "SelectedObjectId", (long?)WorkItem.ParentId.GetValueOrDefault());
+            field.AddComponentParameter(4, "SelectedObjectId", WorkItem.ParentId);
             field.AddComponentParameter(5, "SelectedValue", WorkItem?.ParentName);
             field.CloseComponent();
         }));
@@ -309,7 +309,7 @@ public class WorkItemForm : WorkItemFormBase
             field.AddComponentParameter(2, "ObjectODataServiceRoute", "TimeSheetActivitiesOdata");
             field.AddComponentParameter(3, "SelectedObjectIdChanged", EventCallback.Factory.Create<long?>(this, args => { OnActivityChange(args); }));
             field.AddComponentParameter(4, "DefaultFilter", ActivityDefaultFilter);
-            field.AddComponentParameter(5, "SelectedObjectId", (long?)WorkItem.ActivityId.GetValueOrDefault());
+            field.AddComponentParameter(5, "SelectedObjectId", WorkItem.ActivityId);
             field.AddComponentParameter(6, "SelectedValue", WorkItem?.ActivityName);
             field.AddComponentReferenceCapture(7, grid => ActivitiesGrid = (DictionaryDropDownDataGrid)grid);
             field.CloseComponent();

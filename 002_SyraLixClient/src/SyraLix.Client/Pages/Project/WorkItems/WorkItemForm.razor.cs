@@ -55,6 +55,9 @@ public class WorkItemFormBase : ComponentBase
 
     protected override async Task OnAfterRenderAsync(bool firstRender)
     {
+        if (!firstRender)
+            return;
+
         await ReloadActivities();
     }
 

@@ -63,7 +63,7 @@ public class WorkItemsBoardContainerBase : ComponentBase
         if (response.IsSuccessStatus)
         {
             workItem.AssignedUserId = newUserId;
-            await OnStatusUpdated.InvokeAsync(Payload);
+            await OnAssignedUserUpdated.InvokeAsync(newUserId);
 
             _notificationService.SendSuccess(response.ResultInfo.Title, response.ResultInfo.Message, 4000);
         }
@@ -79,7 +79,7 @@ public class WorkItemsBoardContainerBase : ComponentBase
 
         if (response.IsSuccessStatus)
         {
-            await OnStatusUpdated.InvokeAsync(Payload);
+            await OnStatusUpdated.InvokeAsync(null);
 
             _notificationService.SendSuccess(response.ResultInfo.Title, response.ResultInfo.Message, 4000);
         }

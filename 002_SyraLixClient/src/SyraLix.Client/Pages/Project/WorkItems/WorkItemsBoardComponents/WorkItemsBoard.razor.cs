@@ -95,7 +95,7 @@ SelectedWorkItemTypes
                                 await OnSubProjectChange(args);
                             })));
                             __builder4.AddComponentParameter(51, "SelectedObjectId", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<long?>(
-SelectedSprintId ?? 0
+SelectedSprintId
                             ));
                             __builder4.AddComponentParameter(52, "DataLoaded", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<global::System.Collections.Generic.IEnumerable<SyraLix.Shared.Models.DictionaryItemModel>>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.Collections.Generic.IEnumerable<SyraLix.Shared.Models.DictionaryItemModel>>(this, SubProjectsLoaded)));
                             __builder4.AddComponentParameter(53, "DefaultFilter", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(SubProjectsDefaultFilter));
