@@ -18,6 +18,7 @@ namespace SyraLix.Client.Pages.Project.WorkItems;
 [Authorize]
 [Layout(typeof(ProjectLayout))]
 [Route("/workitem")]
+[Route("/workitem/{WorkItemId:long}")]
 public class WorkItemForm : WorkItemFormBase
 {
     private const string PageName = "Рабочий элемент";
