@@ -1,6 +1,6 @@
-// The render trees under src/ were compiled from markup; where Razor could not name a generic component's type argument
-// it called a type-inference helper that it generates beside each component. These are those helpers, one class per
-// component, each opening the component with the parameters its call site passes, in the call's order.
+// Деревья отрисовки в src/ скомпилированы из разметки; где Razor не мог указать тип-аргумент обобщенного компонента,
+// он вызывал вспомогательный метод вывода типа, который генерирует рядом с каждым компонентом. Здесь эти методы, по классу
+// на компонент: каждый открывает компонент с параметрами, переданными в месте вызова, в том же порядке.
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
@@ -144,7 +144,7 @@ namespace __Blazor.SyraLix.Client.Pages.CashFlowItems.ProfitAndLossStatement
             builder.OpenComponent<RadzenDatePicker<TValue>>(seq);
             builder.AddComponentParameter(s0, "ShowTime", showTime);
             builder.AddComponentParameter(s1, "DateFormat", dateFormat);
-            // RadzenDatePicker raises Change with a DateTime?.
+            // RadzenDatePicker передает в Change значение DateTime?.
             builder.AddComponentParameter(s2, "Change", new EventCallback<DateTime?>(null, (Func<DateTime?, Task>)(date => change.InvokeAsync((TValue)(object)date!.Value))));
             builder.AddComponentParameter(s3, "Name", name);
             builder.AddComponentParameter(s4, "Value", value);

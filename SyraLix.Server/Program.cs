@@ -13,11 +13,11 @@ using SyraLix.Infrastructure.Services;
 using SyraLix.Server.Infrastructure;
 using SyraLix.Shared.Constants;
 
-// The code keeps local DateTime values (Kind unspecified): Npgsql's legacy timestamp mapping stores them as they are.
+// Код хранит локальные значения DateTime (Kind не указан): старое сопоставление timestamp в Npgsql сохраняет их как есть.
 AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
 
 var builder = WebApplication.CreateBuilder(args);
-// The client's files (and Radzen's) are served from the build output in every environment, not only Development.
+// Файлы клиента (и Radzen) отдаются из результата сборки в любом окружении, а не только в Development.
 builder.WebHost.UseStaticWebAssets();
 var services = builder.Services;
 

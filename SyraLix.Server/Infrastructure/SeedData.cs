@@ -26,7 +26,7 @@ public static class SeedData
             }
         }
 
-        // The balance adjustment (J23) books the difference to these two locked articles.
+        // Корректировка остатка проводит разницу по этим двум закрытым статьям.
         foreach (var isIncome in new[] { true, false })
         {
             if (!await context.CashFlowActivities.AnyAsync(a => a.IsAdjustment && a.IsIncome == isIncome))

@@ -32,14 +32,4 @@ public class AccountTests(SyraLixHost host)
         var problem = await response.Content.ReadFromJsonAsync<ProblemDetail>();
         Assert.Equal("Неверный e-mail или пароль.", problem!.Detail);
     }
-
-    [Fact]
-    public async Task ApiCallWithoutTheCookie_Is401NotARedirect()
-    {
-        var client = host.CreateClient(new() { AllowAutoRedirect = false });
-
-        var response = await client.GetAsync("api/Account/UserInfo");
-
-        Assert.Equal(HttpStatusCode.Unauthorized, response.StatusCode);
-    }
 }

@@ -7,7 +7,7 @@ using SyraLix.Shared.Models.Users;
 namespace SyraLix.Tests;
 
 /// <summary>
-/// J2, J20, J21 and the lock rule of J1.
+/// Ссылки главной страницы, пользователи, организации и запрет входа заблокированному пользователю.
 /// </summary>
 [Collection(nameof(SyraLixHost))]
 public class AdminTests(SyraLixHost host)

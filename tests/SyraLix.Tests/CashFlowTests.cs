@@ -7,7 +7,7 @@ using SyraLix.Shared.Models.Organizations;
 namespace SyraLix.Tests;
 
 /// <summary>
-/// J22–J26: articles, payments, balance adjustment, calendar, Excel and the profit and loss statement.
+/// ДДС: статьи, платежи, корректировка остатка, календарь, выгрузка в Excel и БДР.
 /// </summary>
 [Collection(nameof(SyraLixHost))]
 public class CashFlowTests(SyraLixHost host)

@@ -10,7 +10,7 @@ using SyraLix.Shared.Models.ProjectTeams;
 namespace SyraLix.Tests;
 
 /// <summary>
-/// J19 (notices and their e-mail) and J27 (business calendar).
+/// Уведомления с их письмами и производственный календарь.
 /// </summary>
 [Collection(nameof(SyraLixHost))]
 public class NoticesAndCalendarTests(SyraLixHost host)

@@ -11,7 +11,7 @@ using SyraLix.Shared.Models.SubProjects;
 namespace SyraLix.Tests;
 
 /// <summary>
-/// J3–J9 through the API the client calls.
+/// Проекты, этапы, активности, мощности, команда, диаграммы и ресурсный план через API, который вызывает клиент.
 /// </summary>
 [Collection(nameof(SyraLixHost))]
 public class ProjectsTests(SyraLixHost host)
@@ -41,6 +41,7 @@ public class ProjectsTests(SyraLixHost host)
 
         Assert.Equal("Необходимо указать РП.", await client.PostAsJsonAsync("Projects/Create", new { name = "Без РП" }).Refused());
         var project = await client.Post<ProjectModel>("Projects/Create", new { name = "CRM", approverId = adminId, description = "d" });
+        Assert.Equal("Указанное название уже существует.", await client.PostAsJsonAsync("Projects/Create", new { name = "CRM", approverId = adminId }).Refused());
         await client.Post<ProjectModel>("Projects/Update", new { id = project.Id, name = "CRM 2", approverId = adminId });
         await client.Put<ProjectModel>("Projects/SetLogo", new { id = project.Id, logoContent = "data:image/png;base64,AA==" });
         await client.Put<ProjectModel>("Projects/ProjectSetExternalTaskTrackerParameters", new
@@ -154,9 +155,28 @@ public class ProjectsTests(SyraLixHost host)
     }
 
     [Fact]
-    public async Task ResourcePlan_FiltersUsersBeforePaging_AndCountsAllMatches()
+    public async Task ResourcePlan_FiltersUsersBeforePaging_CountsAllMatches_AndTakesStagesThatMeetTheMonth()
     {
         var (client, adminId) = await SignInAsync();
+        await client.Post<bool>("BusinessCalendarItems/GenerateDataForYear", new { year = 2027 });
+        var project = await client.Post<ProjectModel>("Projects/Create", new { name = "Квартал", approverId = adminId });
+        var stage = await client.Post<SubProjectModel>("SubProjects/Create", new
+        {
+            name = "Квартал 1", projectId = project.Id, startDate = new DateTime(2027, 1, 1), endDate = new DateTime(2027, 3, 31)
+        });
+        var activity = await client.Post<ActivityModel>("TimeSheetActivities/Create", new { name = "Работа", subProjectId = stage.Id });
+        await client.Post<SubProjectCapacityModel>("SubProjectCapacities/Create", new
+        {
+            hoursPerDay = 2m, pricePerHour = 100m, activityId = activity.Id, userId = adminId, subProjectId = stage.Id,
+            startDate = new DateTime(2027, 1, 11), endDate = new DateTime(2027, 1, 22)
+        });
+        var january = await client.Post<GetResourcePlanDataResponse>("Projects/GetResourcePlan", new
+        {
+            year = 2027, month = 1, skip = 0, top = 10, userIds = new[] { adminId }, projectIds = new[] { project.Id }
+        });
+        var days = january.Data.Single().Capacities;
+        Assert.Equal([11, 12, 13, 14, 15, 18, 19, 20, 21, 22], days.Select(d => d.Date.Day));
+        Assert.All(days, d => Assert.Equal(2m, d.HoursPerDay));
         await host.Db(async db =>
         {
             db.Users.AddRange(Enumerable.Range(1, 3).Select(i => new ApplicationUser { UserName = $"a{i}@example.org", LastName = $"А{i}" }));

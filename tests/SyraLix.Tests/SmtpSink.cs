@@ -5,7 +5,7 @@ using System.Text;
 namespace SyraLix.Tests;
 
 /// <summary>
-/// A minimal SMTP server on loopback that keeps the messages it receives (the test's own receiver).
+/// Простой SMTP-сервер на loopback, сохраняющий полученные письма (получатель для тестов).
 /// </summary>
 public sealed class SmtpSink : IDisposable
 {

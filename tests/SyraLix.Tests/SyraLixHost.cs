@@ -8,13 +8,13 @@ using SyraLix.Infrastructure.Persistence;
 namespace SyraLix.Tests;
 
 /// <summary>
-/// All test classes share one host: the program keeps process-wide state (the data-protection provider of the password converter).
+/// Один хост на все классы тестов: программа хранит общее для процесса состояние (провайдер защиты данных конвертера пароля).
 /// </summary>
 [CollectionDefinition(nameof(SyraLixHost))]
 public sealed class SyraLixHostCollection : ICollectionFixture<SyraLixHost>;
 
 /// <summary>
-/// The server as the program starts it, on a fresh PostgreSQL database of its own.
+/// Сервер в том виде, в каком его запускает программа, на своей новой базе PostgreSQL.
 /// </summary>
 public sealed class SyraLixHost : WebApplicationFactory<Program>
 {
@@ -24,7 +24,7 @@ public sealed class SyraLixHost : WebApplicationFactory<Program>
     private static int _databases;
 
     /// <summary>
-    /// The SMTP server the host's Smtp settings point at.
+    /// SMTP-сервер, на который указывают настройки Smtp хоста.
     /// </summary>
     public SmtpSink Smtp { get; } = new();
     private readonly string _database = $"syralix_tests_{Environment.ProcessId}_{Interlocked.Increment(ref _databases)}";
@@ -50,15 +50,13 @@ public sealed class SyraLixHost : WebApplicationFactory<Program>
         return client;
     }
 
-    public T Service<T>(IServiceScope scope) where T : notnull => scope.ServiceProvider.GetRequiredService<T>();
-
     /// <summary>
-    /// Runs an action on the host's database context.
+    /// Выполняет действие с контекстом базы данных хоста.
     /// </summary>
     public async Task<T> Db<T>(Func<ApplicationDbContext, Task<T>> action)
     {
         using var scope = Services.CreateScope();
-        return await action(Service<ApplicationDbContext>(scope));
+        return await action(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>());
     }
 }
 
@@ -86,7 +84,7 @@ public static class ApiClientExtensions
     }
 
     /// <summary>
-    /// The ProblemDetails detail of a refused call, which the client shows.
+    /// Поле detail из ProblemDetails отклоненного запроса, которое показывает клиент.
     /// </summary>
     public static async Task<string> Refused(this Task<HttpResponseMessage> call, System.Net.HttpStatusCode status = System.Net.HttpStatusCode.BadRequest)
     {

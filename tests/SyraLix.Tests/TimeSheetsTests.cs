@@ -13,7 +13,7 @@ using SyraLix.Shared.Models.Users;
 namespace SyraLix.Tests;
 
 /// <summary>
-/// J10–J15: time sheets, approval, calendar and analytics queries, month progress, Excel, external tasks.
+/// Таймшиты: утверждение, календарь и аналитика, прогресс за месяц, Excel, задачи внешнего трекера.
 /// </summary>
 [Collection(nameof(SyraLixHost))]
 public class TimeSheetsTests(SyraLixHost host)
@@ -60,7 +60,7 @@ public class TimeSheetsTests(SyraLixHost host)
         });
         Assert.Equal(6m, edited.Hours);
         var copy = await s.Worker.Put<TimeSheetModel>("TimeSheets/Copy", new { id = sheet.Id });
-        Assert.Equal(("Правка", 6m, 0), (copy.Description, copy.Hours, copy.Status));
+        Assert.Equal(("Правка", 6m, 0, new DateTime(2026, 12, 3)), (copy.Description, copy.Hours, copy.Status, copy.TimeSheetDate));
         Assert.Equal(2, (await s.Worker.OData<TimeSheetModel>($"TimeSheetsOdata?$filter=ProjectId eq {s.Project.Id}")).Count);
 
         var adminSheet = await CreateAsync(s, s.Admin, new DateTime(2026, 12, 3), 1);

@@ -9,7 +9,7 @@ using SyraLix.Shared.Models.WorkItems;
 namespace SyraLix.Tests;
 
 /// <summary>
-/// J16–J18: the work item list, the board and the work item form.
+/// Рабочие элементы: список, доска и форма элемента.
 /// </summary>
 [Collection(nameof(SyraLixHost))]
 public class WorkItemsTests(SyraLixHost host)

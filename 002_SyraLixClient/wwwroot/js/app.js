@@ -1,6 +1,6 @@
-// JS functions the client calls through IJSRuntime.
+// JS-функции, которые клиент вызывает через IJSRuntime.
 
-// POSTs the model as JSON with the sign-in cookie and saves the answer as a file.
+// Отправляет модель POST-запросом в JSON с cookie входа и сохраняет ответ как файл.
 window.triggerFileDownloadPost = async function (fileName, url, model) {
     const response = await fetch(url, {
         method: 'POST',

@@ -1,4 +1,4 @@
-// Stand-in: this code has no receiver for push notifications (no hub, no service worker), so a push is only logged.
+// Заглушка: у push-уведомлений в этом коде нет получателя (нет хаба и service worker), поэтому push только пишется в лог.
 using Microsoft.Extensions.Logging;
 using SyraLix.Application.Common.Interfaces;
 

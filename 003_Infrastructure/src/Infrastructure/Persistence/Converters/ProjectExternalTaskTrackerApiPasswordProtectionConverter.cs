@@ -6,7 +6,7 @@ namespace SyraLix.Infrastructure.Persistence.Converters;
 public class ProjectExternalTaskTrackerApiPasswordProtectionConverter : ValueConverter<string, string>
 {
     /// <summary>
-    /// The host sets the application's provider, whose keys are kept in the database.
+    /// Хост задает провайдер приложения, ключи которого хранятся в базе данных.
     /// </summary>
     public static IDataProtectionProvider Provider { get; set; } = DataProtectionProvider.Create("SyraLix");
 

@@ -10,7 +10,7 @@ using SyraLix.Shared.Models.TimeSheets;
 namespace SyraLix.Application.TimeSheets.Commands.TimeSheetCopy;
 
 /// <summary>
-/// Копия таймшита: новый таймшит текущего пользователя с теми же полями в статусе "Создан".
+/// Копия таймшита на следующий день: новый таймшит текущего пользователя с теми же полями в статусе "Создан".
 /// </summary>
 public sealed class TimeSheetCopyCommandHandler(IApplicationDbContext context, ICurrentUserService currentUserService, IDateTimeService dateTimeService)
     : IRequestHandler<TimeSheetCopyCommand, TimeSheetModel>
@@ -28,7 +28,7 @@ public sealed class TimeSheetCopyCommandHandler(IApplicationDbContext context, I
             AuthorId = currentUserService.UserId!,
             CreatedDate = dateTimeService.Now.DateTime,
             Status = (int)TimeSheetStatus.Created,
-            TimeSheetDate = source.TimeSheetDate,
+            TimeSheetDate = source.TimeSheetDate.AddDays(1),
             ProjectId = source.ProjectId,
             SubProjectId = source.SubProjectId,
             ActivityId = source.ActivityId,

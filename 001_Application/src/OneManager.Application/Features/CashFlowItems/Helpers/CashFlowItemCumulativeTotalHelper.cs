@@ -133,7 +133,7 @@ public static class CashFlowItemCumulativeTotalHelper
         var initAmount = initModel.Amount;
         if (initModel.PaymentDate.Date == startDate.Date)
         {
-            // the first day opens with the balance before its own payments
+            // остаток на начало первого дня - без его собственных платежей
             initAmount -= initModel.IncomeAmount + initModel.OutcomeAmount;
         }
 

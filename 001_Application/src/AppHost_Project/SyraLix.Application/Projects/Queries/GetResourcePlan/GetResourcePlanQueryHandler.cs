@@ -51,8 +51,8 @@ public sealed class GetResourcePlanQueryHandler : IRequestHandler<GetResourcePla
                 UserId = user.Id,
                 UserName = string.Join(" ", new[] { user.LastName, user.FirstName, user.MidName }),
                 Capacities = user.SubProjectCapacities
-                    .Where(cap => cap.SubProject.StartDate >= startDate
-                        && cap.SubProject.EndDate <= endDate
+                    .Where(cap => cap.SubProject.StartDate <= endDate
+                        && cap.SubProject.EndDate >= startDate
                         && (request.ProjectIds!.Count > 0
                         ? request.ProjectIds.Contains(cap.SubProject.ProjectId)
                         : cap.SubProject.ProjectId > 0))
