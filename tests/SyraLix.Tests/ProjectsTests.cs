@@ -23,12 +23,13 @@ public class ProjectsTests(SyraLixHost host)
         return (client, adminId);
     }
 
-    private static async Task<(ProjectModel Project, SubProjectModel Stage, ActivityModel Activity)> ProjectWithStageAsync(HttpClient client, string approverId, string name)
+    private static async Task<(ProjectModel Project, SubProjectModel Stage, ActivityModel Activity)> ProjectWithStageAsync(HttpClient client, string approverId, string name,
+        DateTime? startDate = null, DateTime? endDate = null)
     {
         var project = await client.Post<ProjectModel>("Projects/Create", new { name, approverId });
         var stage = await client.Post<SubProjectModel>("SubProjects/Create", new
         {
-            name = "Этап 1", projectId = project.Id, startDate = new DateTime(2026, 12, 1), endDate = new DateTime(2026, 12, 31), budget = 500000m
+            name = "Этап 1", projectId = project.Id, startDate = startDate ?? new DateTime(2026, 12, 1), endDate = endDate ?? new DateTime(2026, 12, 31), budget = 500000m
         });
         var activity = await client.Post<ActivityModel>("TimeSheetActivities/Create", new { name = "Разработка", subProjectId = stage.Id });
         return (project, stage, activity);
@@ -159,12 +160,7 @@ public class ProjectsTests(SyraLixHost host)
     {
         var (client, adminId) = await SignInAsync();
         await client.Post<bool>("BusinessCalendarItems/GenerateDataForYear", new { year = 2027 });
-        var project = await client.Post<ProjectModel>("Projects/Create", new { name = "Квартал", approverId = adminId });
-        var stage = await client.Post<SubProjectModel>("SubProjects/Create", new
-        {
-            name = "Квартал 1", projectId = project.Id, startDate = new DateTime(2027, 1, 1), endDate = new DateTime(2027, 3, 31)
-        });
-        var activity = await client.Post<ActivityModel>("TimeSheetActivities/Create", new { name = "Работа", subProjectId = stage.Id });
+        var (project, stage, activity) = await ProjectWithStageAsync(client, adminId, "Квартал", new DateTime(2027, 1, 1), new DateTime(2027, 3, 31));
         await client.Post<SubProjectCapacityModel>("SubProjectCapacities/Create", new
         {
             hoursPerDay = 2m, pricePerHour = 100m, activityId = activity.Id, userId = adminId, subProjectId = stage.Id,
