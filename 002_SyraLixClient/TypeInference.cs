@@ -145,7 +145,7 @@ namespace __Blazor.SyraLix.Client.Pages.CashFlowItems.ProfitAndLossStatement
             builder.AddComponentParameter(s0, "ShowTime", showTime);
             builder.AddComponentParameter(s1, "DateFormat", dateFormat);
             // RadzenDatePicker передает в Change значение DateTime?.
-            builder.AddComponentParameter(s2, "Change", new EventCallback<DateTime?>(null, (Func<DateTime?, Task>)(date => change.InvokeAsync((TValue)(object)date!.Value))));
+            builder.AddComponentParameter(s2, "Change", new EventCallback<DateTime?>(null, (Func<DateTime?, Task>)(date => date is null ? Task.CompletedTask : change.InvokeAsync((TValue)(object)date.Value))));
             builder.AddComponentParameter(s3, "Name", name);
             builder.AddComponentParameter(s4, "Value", value);
             builder.AddComponentParameter(s5, "ValueChanged", valueChanged);

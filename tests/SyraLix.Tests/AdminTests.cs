@@ -1,5 +1,8 @@
 using System.Net;
 using System.Net.Http.Json;
+using SyraLix.Client.Pages.Organizations;
+using SyraLix.Client.Services.Notifications;
+using SyraLix.Services.Shared.Users;
 using SyraLix.Shared.Models.MainScreenLink;
 using SyraLix.Shared.Models.Organizations;
 using SyraLix.Shared.Models.Users;
@@ -66,6 +69,52 @@ public class AdminTests(SyraLixHost host)
         Assert.Empty(await client.OData<OrganizationModel>($"OrganizationsOdata?$filter=Id eq {organization.Id}"));
         Assert.Equal(HttpStatusCode.NotFound, (await client.DeleteAsync($"Organizations/Delete/{organization.Id}")).StatusCode);
     }
+
+    [Fact]
+    public async Task OrganizationsList_SendsTheGridFilterEscaped_AndKeepsTheHiddenFilterOverEveryBranch()
+    {
+        var client = await host.SignedInClientAsync();
+        await client.Post<OrganizationModel>("Organizations/Create", new { name = "Иванов & Ко", description = "d" });
+        await client.Post<OrganizationModel>("Organizations/Create", new { name = "Петров + Ко", description = "d" });
+        var list = new OrganizationsListPage(client);
+
+        await list.Load("contains(Name, '& Ко') or contains(Name, '+ Ко')");
+        Assert.Equal(["Иванов & Ко", "Петров + Ко"], list.Names);
+
+        list.HiddenFilter = "startswith(Name, 'Петров')";
+        await list.Load("Name eq 'Иванов & Ко' or Name eq 'Петров + Ко'");
+        Assert.Equal(["Петров + Ко"], list.Names);
+    }
+
+    /// <summary>
+    /// Список организаций клиента с его HttpClient.
+    /// </summary>
+    private sealed class OrganizationsListPage : OrganizationsListBase
+    {
+        public OrganizationsListPage(HttpClient client)
+        {
+            _httpClient = client;
+            NotificationService = new RadzenNotificationService(new Radzen.NotificationService());
+        }
+
+        public string HiddenFilter { set => DefaultFilter = value; }
+
+        public IEnumerable<string> Names => Objects?.Select(o => o.Name) ?? [];
+
+        public Task Load(string filter) => LoadData(new Radzen.LoadDataArgs { Skip = 0, Top = 20, Filter = filter });
+    }
+
+    [Fact]
+    public async Task UsersShortList_AppliesTheDefaultFilter()
+    {
+        var client = await host.SignedInClientAsync();
+        await client.Post<UserModel>("Users/Create", new { userName = "short@example.org", password = "Short123!", lastName = "Коротков", roles = Array.Empty<string>() });
+
+        var users = await new Users(client).GetItemsShortAsync("LastName eq 'Коротков'");
+        Assert.Equal(["Коротков"], users.EntityResult.Data.Select(u => u.LastName));
+    }
+
+    private sealed class Users(HttpClient client) : UserService(client);
 
     [Fact]
     public async Task MainScreenLinks_AdminCreatesEditsAndDeletes_AndEveryoneReadsThemInOrder()

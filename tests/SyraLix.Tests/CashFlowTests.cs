@@ -1,8 +1,11 @@
+using System.Net;
 using System.Net.Http.Json;
 using ClosedXML.Excel;
+using SyraLix.Application.CashFlowItems.Helpers;
 using SyraLix.Shared.Models.CashFlowActivities;
 using SyraLix.Shared.Models.CashFlowItems;
 using SyraLix.Shared.Models.Organizations;
+using SyraLix.Shared.Models.Users;
 
 namespace SyraLix.Tests;
 
@@ -30,7 +33,7 @@ public class CashFlowTests(SyraLixHost host)
         });
 
     [Fact]
-    public async Task ArticlesAndItems_CreateUpdateDelete_AndTheAdjustmentArticlesAreLocked()
+    public async Task ArticlesAndItems_CreateUpdateDelete_AndTheAdjustmentArticlesAreLocked_AndItemsAreForCashFlowUsersOnly()
     {
         var s = await SetupAsync("Статьи");
         await s.Client.Post<CashFlowActivityModel>("CashFlowActivities/Update", new { id = s.Outcome.Id, name = "Аренда", isIncome = false });
@@ -49,6 +52,10 @@ public class CashFlowTests(SyraLixHost host)
         });
         var listed = (await s.Client.OData<CashFlowItemModel>($"CashFlowItemsOdata?$filter=Id eq {item.Id}")).Single();
         Assert.Equal((150m, "Аренда", false), (listed.Amount, listed.ActivityName, listed.ActivityIsIncome));
+
+        await s.Client.Post<UserModel>("Users/Create", new { userName = "nocashflow@example.org", password = "Plain123!", roles = Array.Empty<string>() });
+        var withoutCashFlow = await host.SignedInClientAsync("nocashflow@example.org", "Plain123!");
+        Assert.Equal(HttpStatusCode.Forbidden, (await withoutCashFlow.GetAsync($"odata/CashFlowItemsOdata?$filter=Id eq {item.Id}")).StatusCode);
 
         await s.Client.Delete($"CashFlowItems/Delete/{item.Id}");
         await s.Client.Delete($"CashFlowActivities/Delete/{s.Outcome.Id}");
@@ -75,7 +82,7 @@ public class CashFlowTests(SyraLixHost host)
     }
 
     [Fact]
-    public async Task ProfitAndLossStatement_BalancesIncomesOutcomesAndLines_AndTheExcelExport()
+    public async Task ProfitAndLossStatement_BalancesIncomesOutcomesAndLines_WholeMonthsFromAnyStartDay_AndTheExcelExport()
     {
         var s = await SetupAsync("БДР");
         await PayAsync(s, s.Income, new DateTime(2027, 1, 10), 1000m, "Оплата 1");
@@ -86,6 +93,11 @@ public class CashFlowTests(SyraLixHost host)
             new { startYear = 2027, startMonth = 1, organizationIds = new[] { s.OrganizationId } });
         Assert.Equal(12, totals.Balances.Count);
         Assert.Equal([700m, 700m, 1200m], totals.Balances.Take(3).Select(b => b.Amount));
+        var fromMidMonth = await host.Db(db => CashFlowItemCumulativeTotalHelper.GetCumulativeMonthlyTotalQuery(new CashFlowItemSchedulerRequest
+        {
+            StartDate = new DateTime(2027, 1, 15), EndDate = new DateTime(2027, 3, 12), OrganizationIds = [s.OrganizationId]
+        }, db, CancellationToken.None));
+        Assert.Equal([(1, 700m), (2, 700m), (3, 1200m)], fromMidMonth.OrderBy(b => b.Month).Select(b => (b.Month, b.Amount)));
         Assert.Equal(1500m, totals.Data.Where(d => d.IsIncome).Sum(d => d.Amount));
         Assert.Equal(300m, totals.Data.Where(d => !d.IsIncome).Sum(d => d.Amount));
 

@@ -1,6 +1,8 @@
 using System.Net;
 using System.Net.Http.Json;
+using Microsoft.AspNetCore.Components;
 using Microsoft.EntityFrameworkCore;
+using SyraLix.Client.Pages.Components;
 using SyraLix.Domain.Core.Entities;
 using SyraLix.Shared.Models.Activities;
 using SyraLix.Shared.Models.Projects;
@@ -156,7 +158,7 @@ public class ProjectsTests(SyraLixHost host)
     }
 
     [Fact]
-    public async Task ResourcePlan_FiltersUsersBeforePaging_CountsAllMatches_AndTakesStagesThatMeetTheMonth()
+    public async Task ResourcePlan_FiltersUsersBeforePaging_CountsAllMatches_AndTakesStagesThatMeetTheMonth_WithOrWithoutProjects()
     {
         var (client, adminId) = await SignInAsync();
         await client.Post<bool>("BusinessCalendarItems/GenerateDataForYear", new { year = 2027 });
@@ -173,6 +175,11 @@ public class ProjectsTests(SyraLixHost host)
         var days = january.Data.Single().Capacities;
         Assert.Equal([11, 12, 13, 14, 15, 18, 19, 20, 21, 22], days.Select(d => d.Date.Day));
         Assert.All(days, d => Assert.Equal(2m, d.HoursPerDay));
+        var withoutProjectFilter = await client.Post<GetResourcePlanDataResponse>("Projects/GetResourcePlan", new
+        {
+            year = 2027, month = 1, skip = 0, top = 10, userIds = new[] { adminId }, projectIds = (long[]?)null
+        });
+        Assert.Equal(days.Select(d => d.Date), withoutProjectFilter.Data.Single().Capacities.Where(c => c.ProjectId == project.Id).Select(d => d.Date));
         await host.Db(async db =>
         {
             db.Users.AddRange(Enumerable.Range(1, 3).Select(i => new ApplicationUser { UserName = $"a{i}@example.org", LastName = $"А{i}" }));
@@ -185,5 +192,23 @@ public class ProjectsTests(SyraLixHost host)
 
         var admin = await client.Post<GetResourcePlanDataResponse>("Projects/GetResourcePlan", new { year = 2026, month = 12, skip = 0, top = 2, userIds = new[] { adminId } });
         Assert.Equal((1, adminId), (admin.Count, admin.Data.Single().UserId));
+    }
+
+    [Fact]
+    public async Task ProjectsPicker_ClearedGivesNoProjects()
+    {
+        List<long>? chosen = null;
+        var picker = new ProjectsPicker { SelectedObjectIdChanged = new EventCallback<List<long>>(null, (Action<List<long>>)(ids => chosen = ids)) };
+
+        await picker.Change(null);
+        Assert.Empty(chosen!);
+    }
+
+    /// <summary>
+    /// Выбор нескольких проектов, как на странице ресурсного плана.
+    /// </summary>
+    private sealed class ProjectsPicker : DictionaryDropDownDataGridMultipleBase
+    {
+        public Task Change(object? value) => OnObjectChange(value);
     }
 }

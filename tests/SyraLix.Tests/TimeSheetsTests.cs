@@ -3,7 +3,12 @@ using System.Net;
 using System.Net.Http.Json;
 using System.Net.Sockets;
 using ClosedXML.Excel;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.RenderTree;
 using Microsoft.EntityFrameworkCore;
+using SyraLix.Client.Pages.TimeSheets;
+using SyraLix.Shared.Models;
 using SyraLix.Shared.Models.Activities;
 using SyraLix.Shared.Models.Projects;
 using SyraLix.Shared.Models.SubProjects;
@@ -43,7 +48,7 @@ public class TimeSheetsTests(SyraLixHost host)
         });
 
     [Fact]
-    public async Task TimeSheets_CreateEditCopyAndDelete_OwnNewSheetsOnly()
+    public async Task TimeSheets_CreateEditCopyAndDelete_OwnNewSheetsOnly_AndAnAdminsEditKeepsTheAuthor()
     {
         var s = await SetupAsync("tsuser");
 
@@ -59,6 +64,11 @@ public class TimeSheetsTests(SyraLixHost host)
             id = sheet.Id, timeSheetDate = new DateTime(2026, 12, 2), projectId = s.Project.Id, subProjectId = s.Stage.Id, activityId = s.Activity.Id, description = "Правка", hours = 6m
         });
         Assert.Equal(6m, edited.Hours);
+        var editedByAdmin = await s.Admin.Post<TimeSheetModel>("TimeSheets/Update", new
+        {
+            id = sheet.Id, timeSheetDate = new DateTime(2026, 12, 2), projectId = s.Project.Id, subProjectId = s.Stage.Id, activityId = s.Activity.Id, description = "Правка", hours = 6m
+        });
+        Assert.Equal(s.WorkerId, editedByAdmin.AuthorId);
         var copy = await s.Worker.Put<TimeSheetModel>("TimeSheets/Copy", new { id = sheet.Id });
         Assert.Equal(("Правка", 6m, 0, new DateTime(2026, 12, 3)), (copy.Description, copy.Hours, copy.Status, copy.TimeSheetDate));
         Assert.Equal(2, (await s.Worker.OData<TimeSheetModel>($"TimeSheetsOdata?$filter=ProjectId eq {s.Project.Id}")).Count);
@@ -172,6 +182,57 @@ public class TimeSheetsTests(SyraLixHost host)
         var found = await s.Worker.Post<List<ExternalTaskModel>>("TimeSheets/GetExternalTaskInfo", new { projectId = s.Project.Id, externalTaskId = "WEB-1" });
         Assert.Equal(("WEB-1", "Форма входа", $"http://127.0.0.1:{port}/browse/WEB-1"), (found.Single().TaskId, found[0].TaskTitle, found[0].TaskLink));
         Assert.Empty(await s.Worker.Post<List<ExternalTaskModel>>("TimeSheets/GetExternalTaskInfo", new { projectId = s.Project.Id, externalTaskId = "WEB-404" }));
+    }
+
+    [Fact]
+    public async Task AddForm_ChangingTheStageClearsTheActivity()
+    {
+        var form = new AddForm();
+
+        Assert.Equal(0, await form.ActivityAfterStageChange(activityId: 5, subProjectId: 2));
+    }
+
+    /// <summary>
+    /// Форма добавления ТШ из календаря.
+    /// </summary>
+    private sealed class AddForm : TimeSheetAddBase
+    {
+        public async Task<long> ActivityAfterStageChange(long activityId, long subProjectId)
+        {
+            Model = new TimeSheetCreateCommand { ProjectId = 1, SubProjectId = 1 };
+            OnActivityChange(activityId, Model);
+            await OnSubProjectChange(subProjectId, Model);
+            return Model.ActivityId;
+        }
+    }
+
+    [Fact]
+    public void List_ShowsTheStatusOfApprovedSheets()
+    {
+        var statusTemplate = Frames(new ListPage().Render)
+            .SkipWhile(f => f.FrameType != RenderTreeFrameType.Attribute || f.AttributeName != "Title" || (string)f.AttributeValue != "Статус")
+            .First(f => f.FrameType == RenderTreeFrameType.Attribute && f.AttributeName == "Template").AttributeValue;
+
+        var cell = Frames(((RenderFragment<TimeSheetModel>)statusTemplate)(new TimeSheetModel { Status = (int)TimeSheetStatus.Approved }));
+        Assert.Contains(cell, f => f.FrameType == RenderTreeFrameType.Text && f.TextContent == "Утвержден");
+    }
+
+    /// <summary>
+    /// Кадры фрагмента вместе с кадрами вложенных в него фрагментов.
+    /// </summary>
+    private static List<RenderTreeFrame> Frames(RenderFragment fragment)
+    {
+        var builder = new RenderTreeBuilder();
+        fragment(builder);
+        var frames = builder.GetFrames();
+        return frames.Array.Take(frames.Count)
+            .SelectMany(f => f.FrameType == RenderTreeFrameType.Attribute && f.AttributeValue is RenderFragment inner ? Frames(inner).Prepend(f) : [f])
+            .ToList();
+    }
+
+    private sealed class ListPage : TimeSheetsList
+    {
+        public void Render(RenderTreeBuilder builder) => BuildRenderTree(builder);
     }
 
     private static int FreePort()

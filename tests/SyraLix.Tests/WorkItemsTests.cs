@@ -2,8 +2,10 @@ using System.Net;
 using System.Net.Http.Json;
 using Microsoft.EntityFrameworkCore;
 using SyraLix.Domain.Core.Entities;
+using SyraLix.Services.Shared.WorkItems;
 using SyraLix.Shared.Models.Projects;
 using SyraLix.Shared.Models.SubProjects;
+using SyraLix.Shared.Models.Users;
 using SyraLix.Shared.Models.WorkItems;
 
 namespace SyraLix.Tests;
@@ -86,7 +88,7 @@ public class WorkItemsTests(SyraLixHost host)
     }
 
     [Fact]
-    public async Task Form_UpdatesFieldsTagsAndComments_AndNotifiesTheAssignee()
+    public async Task Form_UpdatesFieldsTagsAndComments_AndNotifiesTheAssignee_AndAnotherUsersEditKeepsTheAuthor()
     {
         var (client, adminId, project) = await SetupAsync("Форма РЭ");
         var item = await CreateAsync(client, project, "Отчет");
@@ -107,10 +109,20 @@ public class WorkItemsTests(SyraLixHost host)
         await client.Post<WorkItemCommentModel>("WorkItems/AddComment", new { workItemId = item.Id, comment = "<p>Готово наполовину</p>" });
         var comments = await client.OData<WorkItemCommentModel>($"WorkItemCommentsOdata?$count=true&$select=Id,Description,CreatedDate,AuthorId&$expand=Author($select=LastName,FirstName,MidName)&$filter=WorkItemId eq {item.Id}");
         Assert.Equal(("<p>Готово наполовину</p>", "Администратор"), (comments.Single().Description, comments[0].Author.LastName));
+        var other = await CreateAsync(client, project, "Другой");
+        await client.Post<WorkItemCommentModel>("WorkItems/AddComment", new { workItemId = other.Id, comment = "<p>Готово наполовину</p>" });
+        var itemsComments = await new WorkItemService(client).GetCommentsAsync(0, 20,
+            "Description eq '<p>Готово наполовину</p>' or Description eq '<p>нет</p>'", null, $"WorkItemId eq {item.Id}");
+        Assert.Equal(comments[0].Id, itemsComments.EntityResult.Data.Single().Id);
 
         var notices = await host.Db(db => db.NoticesQueueItems.Where(q => q.RecipientId == adminId && q.Notice.Message.Contains(item.Id.ToString()))
             .Select(q => q.Notice.NoticeTypeId).Distinct().OrderBy(t => t).ToListAsync());
         Assert.Equal([101, 102, 103, 107], notices);
         Assert.Equal(HttpStatusCode.NotFound, (await client.PostAsJsonAsync("WorkItems/AddComment", new { workItemId = 999999, comment = "x" })).StatusCode);
+
+        await client.Post<UserModel>("Users/Create", new { userName = "editor@example.org", password = "Editor123!", roles = Array.Empty<string>() });
+        var editor = await host.SignedInClientAsync("editor@example.org", "Editor123!");
+        var editedByAnother = await editor.Post<WorkItemModel>("WorkItems/Update", new { id = item.Id, name = "Отчет по часам", status = 2, itemType = (int)WorkItemType.Feature, assignedUserId = adminId });
+        Assert.Equal(adminId, editedByAnother.AuthorId);
     }
 }

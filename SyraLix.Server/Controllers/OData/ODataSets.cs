@@ -8,6 +8,7 @@ using Microsoft.AspNetCore.OData.Routing.Controllers;
 using SyraLix.Application.Common.Mappings;
 using SyraLix.Infrastructure.Persistence;
 using SyraLix.Shared;
+using SyraLix.Shared.Constants;
 using SyraLix.Shared.Models.Activities;
 using SyraLix.Shared.Models.BusinessCalendarItems;
 using SyraLix.Shared.Models.CashFlowActivities;
@@ -54,6 +55,7 @@ public sealed class CashFlowActivitiesOdataController(ApplicationDbContext conte
     protected override IQueryable<CashFlowActivityModel> Query() => Context.CashFlowActivities.Select(CashFlowActivityMappers.MapToModelExpr);
 }
 
+[Authorize(Policy = SystemPermissionConstants.CanViewCashFlow)]
 public sealed class CashFlowItemsOdataController(ApplicationDbContext context) : ODataSetController<CashFlowItemModel>(context)
 {
     protected override IQueryable<CashFlowItemModel> Query() => Context.CashFlowItems.Select(CashFlowItemMappers.MapToModelExpr);

@@ -195,7 +195,7 @@ public class TimeSheetService : ITimeSheetService
 
         if (!string.IsNullOrWhiteSpace(filter))
         {
-            query.Append($"&$filter={filter}");
+            query.Append($"&$filter=({Uri.EscapeDataString(filter)})");
 
             if (!string.IsNullOrWhiteSpace(defaultFilter))
             {

@@ -178,7 +178,7 @@ namespace SyraLix.Services.Shared.Users
 
             if (!string.IsNullOrWhiteSpace(filter))
             {
-                by.Append($"&$filter={filter}");
+                by.Append($"&$filter={Uri.EscapeDataString(filter)}");
             }
 
             if (!string.IsNullOrWhiteSpace(orderby))
@@ -209,7 +209,8 @@ namespace SyraLix.Services.Shared.Users
             {
                 var response = await _httpClient.GetAsync("odata/UsersOdata?\r\n" +
                                                           $"$select=Id,LastName,FirstName,MidName&\r\n" +
-                                                          $"$orderby=LastName").ConfigureAwait(false);
+                                                          $"$orderby=LastName" +
+                                                          (string.IsNullOrWhiteSpace(defaultFilter) ? "" : $"&$filter={defaultFilter}")).ConfigureAwait(false);
 
                 if (response.IsSuccessStatusCode)
                 {

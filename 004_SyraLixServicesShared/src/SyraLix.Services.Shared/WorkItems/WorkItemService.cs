@@ -93,7 +93,7 @@ namespace SyraLix.Services.Shared.WorkItems
 
             if (!string.IsNullOrWhiteSpace(filter))
             {
-                by.Append($"&$filter={filter}");
+                by.Append($"&$filter=({filter})");
 
                 if (!string.IsNullOrWhiteSpace(defaultFilter))
                 {

@@ -79,6 +79,7 @@ public abstract class BaseListCrudPage<TModel, TCreateModel, TUpdateModel> : Bas
         if (model.Equals(ObjectToInsert))
         {
             ObjectToInsert = null;
+            Count--;
         }
 
         Grid.CancelEditRow(model);

@@ -101,6 +101,7 @@ namespace SyraLix.Client.Pages.TimeSheets
 
         protected async Task OnSubProjectChange(object value, TimeSheetCreateCommand model)
         {
+            model.ActivityId = 0;
             await ReloadActivities(((long?)value ?? 0), model);
         }
 

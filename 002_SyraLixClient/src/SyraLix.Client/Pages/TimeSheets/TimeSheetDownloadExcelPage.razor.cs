@@ -93,6 +93,10 @@ public class TimeSheetDownloadExcelPageBase : ComponentBase
             ApiResponseModel<ODataResponceModel<SubProjectShortModel>> result = await SubProjectService.GetItemsShortAsync(strFilter);
             SubProjects = result.EntityResult.Data;
         }
+        else
+        {
+            SubProjects = [];
+        }
     }
 
     protected async Task OnChangeSubProject(object value)
@@ -103,6 +107,10 @@ public class TimeSheetDownloadExcelPageBase : ComponentBase
             var strFilter = $"SubProjectId in ({string.Join(',', ids)})";
             ApiResponseModel<ODataResponceModel<TimeSheetActivityShortModel>> result = await TimeSheetActivityService.GetItemsShortAsync(strFilter);
             Activities = result.EntityResult.Data;
+        }
+        else
+        {
+            Activities = [];
         }
     }
 

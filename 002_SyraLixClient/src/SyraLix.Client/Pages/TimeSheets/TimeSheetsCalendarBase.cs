@@ -35,7 +35,7 @@ public class TimeSheetsCalendarBase : ComponentBase
             args.Attributes["style"] = "background: rgba(255,220,40,.2);";
         }
 
-        if (args.Start.Date.DayOfWeek == DayOfWeek.Saturday || args.Start.Date.DayOfWeek == DayOfWeek.Sunday)
+        else if (args.Start.Date.DayOfWeek == DayOfWeek.Saturday || args.Start.Date.DayOfWeek == DayOfWeek.Sunday)
         {
             args.Attributes["style"] = "background-color: #dadad88f;";
         }

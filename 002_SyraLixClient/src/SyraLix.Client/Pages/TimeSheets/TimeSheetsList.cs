@@ -219,7 +219,7 @@ namespace SyraLix.Client.Pages.TimeSheets
                 columnsBuilder.AddComponentParameter(141, "LogicalFilterOperator", LogicalFilterOperator.Or);
                 columnsBuilder.AddAttribute(142, "Template", (RenderFragment<TimeSheetModel>)(model => cellBuilder =>
                 {
-                    if (model.Status == (int)SyraLix.Shared.Models.TimeSheetStatus.Draft)
+                    if (model.Status != (int)SyraLix.Shared.Models.TimeSheetStatus.OnApproval)
                     {
                         cellBuilder.OpenElement(143, "div");
                         cellBuilder.AddContent(144, model.StatusName);

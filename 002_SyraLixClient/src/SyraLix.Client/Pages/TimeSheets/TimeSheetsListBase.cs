@@ -88,6 +88,7 @@ public partial class TimeSheetsListBase : ComponentBase
         if (model == ObjectToInsert)
         {
             ObjectToInsert = null;
+            Count--;
         }
 
         Grid.CancelEditRow(model);
@@ -126,6 +127,7 @@ public partial class TimeSheetsListBase : ComponentBase
     }
     protected async Task OnSubProjectChange(object value,TimeSheetModel model)
     {
+        model.ActivityId = 0;
         await ReloadActivities(((long?)value ?? 0), model);
     }
 

@@ -117,13 +117,13 @@ namespace SyraLix.Client.Pages
             {
                 CurrentFilter = filter;
 
-                urlBuilder.Append($"&$filter={filter}");
+                urlBuilder.Append($"&$filter=({Uri.EscapeDataString(filter)})");
 
                 if (!string.IsNullOrWhiteSpace(this.DefaultFilter))
                 {
                     urlBuilder.Append($" and {this.DefaultFilter}");
 
-                    CurrentFilterWithDefaultFilter = filter + " and " + this.DefaultFilter;
+                    CurrentFilterWithDefaultFilter = "(" + filter + ") and " + this.DefaultFilter;
                 }
             }
             else if (!string.IsNullOrWhiteSpace(this.DefaultFilter))

@@ -42,7 +42,7 @@ public sealed class WorkItemCopyCommandHandler : IRequestHandler<WorkItemCopyCom
 
         workItem.Id = 0;
         workItem.Status = 0;
-        workItem.CreatedDate = _dateTimeService.Now.Date;
+        workItem.CreatedDate = _dateTimeService.Now.DateTime;
         workItem.AuthorId = _currentUserService.UserId;
         workItem.UpdatedDate = null;
         workItem.CompletedWork = 0;

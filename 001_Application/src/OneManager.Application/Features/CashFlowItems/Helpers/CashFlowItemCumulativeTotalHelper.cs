@@ -43,7 +43,7 @@ public static class CashFlowItemCumulativeTotalHelper
         var endDate = request.EndDate.AddHours(23).AddMinutes(59).AddSeconds(59);
 
         var query = mainQuery
-            .Where(item => item.PaymentDate <= endDate && item.PaymentDate >= request.StartDate)
+            .Where(item => item.PaymentDate <= endDate && item.PaymentDate >= new DateTime(request.StartDate.Year, request.StartDate.Month, 1))
             .GroupBy(item => new { item.PaymentDate.Year, item.PaymentDate.Month })
             .Select(g => new CashFlowItemProfitAndLossStatementAmountByMonthModel
             {
@@ -167,7 +167,7 @@ public static class CashFlowItemCumulativeTotalHelper
     {
         var lastAmount = prevSum;
 
-        for (var day = startDate.Date; day.Date <= endDate.Date; day = day.AddMonths(1))
+        for (var day = new DateTime(startDate.Year, startDate.Month, 1); day.Date <= endDate.Date; day = day.AddMonths(1))
         {
             var existing = items.Find(it => it.Year == day.Date.Year && it.Month == day.Date.Month);
             if (existing is null)

@@ -26,7 +26,7 @@ public class TimeSheetRejectCommandAfterBehavior(IApplicationDbContext context,
         }
 
         var users = await _context.TimeSheets
-            .Where(ts => request.Ids.Contains(ts.Id))
+            .Where(ts => response.Contains(ts.Id))
             .Select(ts => new { ts.AuthorId, ts.TimeSheetDate })
             .ToListAsync(cancellationToken);
 

@@ -53,7 +53,6 @@ public sealed class TimeSheetUpdateCommandHandler : IRequestHandler<TimeSheetUpd
         }
 
         request.Map(entity, _dateTimeService);
-        entity.AuthorId = _currentUserService.UserId;
 
         _context.TimeSheets.Update(entity);
 

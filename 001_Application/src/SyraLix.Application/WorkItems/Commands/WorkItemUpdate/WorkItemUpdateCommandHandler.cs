@@ -46,7 +46,6 @@ public sealed class WorkItemUpdateCommandHandler : IRequestHandler<WorkItemUpdat
         }
 
         WorkItemMappers.Map(request, entity);
-        entity.AuthorId = _currentUserService.UserId;
         entity.UpdatedDate = _dateTimeService.Now.DateTime;
         
         _context.WorkItems.Update(entity);

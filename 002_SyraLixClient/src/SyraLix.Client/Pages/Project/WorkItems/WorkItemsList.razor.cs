@@ -152,7 +152,7 @@ public class WorkItemsListBase : BaseListCrudPage<WorkItemModel, WorkItemLightCr
 
         var filterDelimiter = string.IsNullOrWhiteSpace(CurrentFilter) ? "" : " and ";
 
-        var fullFilter = $"{CurrentFilter}{filterDelimiter}{nameof(WorkItemModel.ParentId)} eq {args.Item.Id}";
+        var fullFilter = $"{Uri.EscapeDataString(CurrentFilter ?? "")}{filterDelimiter}{nameof(WorkItemModel.ParentId)} eq {args.Item.Id}";
 
         sb.Append($"&$filter={fullFilter}");
         sb.Append($"&$orderby={CurrentOrder}");

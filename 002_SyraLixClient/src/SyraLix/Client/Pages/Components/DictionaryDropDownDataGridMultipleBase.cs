@@ -85,7 +85,7 @@ namespace SyraLix.Client.Pages.Components
         public EventCallback<List<long>> SelectedObjectIdChanged { get; set; }
         protected async Task OnObjectChange(object value)
         {
-            await SelectedObjectIdChanged.InvokeAsync(((IEnumerable<long>)value).ToList());
+            await SelectedObjectIdChanged.InvokeAsync(((IEnumerable<long>?)value ?? []).ToList());
         }
     }
 }

@@ -37,8 +37,8 @@ namespace SyraLix.Client.Pages.Users
 
             var cashFlowEnabled = await FeatureManager.IsEnabledAsync(nameof(FeatureFlags.CashFlow));
 
-            AllRoles = cashFlowEnabled ? rolesResponse.EntityResult.Data 
-                : rolesResponse.EntityResult.Data.Where(role => role.Name != "FinanceManager");
+            AllRoles = cashFlowEnabled ? rolesResponse.EntityResult?.Data 
+                : rolesResponse.EntityResult?.Data.Where(role => role.Name != "FinanceManager");
         }
 
         protected async Task Submit(UserCreateModel model)

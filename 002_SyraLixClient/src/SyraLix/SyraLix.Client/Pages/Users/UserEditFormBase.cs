@@ -52,7 +52,7 @@ namespace SyraLix.Client.Pages.Users
             var cashFlowEnabled = await FeatureManager.IsEnabledAsync(nameof(FeatureFlags.CashFlow));
 
             AllRoles = cashFlowEnabled ? rolesResponse.EntityResult?.Data
-                : rolesResponse.EntityResult.Data.Where(role => role.Name != "FinanceManager");
+                : rolesResponse.EntityResult?.Data.Where(role => role.Name != "FinanceManager");
         }
 
         protected async Task Submit(UserModel model)

@@ -53,7 +53,7 @@ public sealed class GetResourcePlanQueryHandler : IRequestHandler<GetResourcePla
                 Capacities = user.SubProjectCapacities
                     .Where(cap => cap.SubProject.StartDate <= endDate
                         && cap.SubProject.EndDate >= startDate
-                        && (request.ProjectIds!.Count > 0
+                        && (request.ProjectIds != null && request.ProjectIds.Count > 0
                         ? request.ProjectIds.Contains(cap.SubProject.ProjectId)
                         : cap.SubProject.ProjectId > 0))
                     .Select(cap => new ResourcePlanQueryDataLineCapacity
