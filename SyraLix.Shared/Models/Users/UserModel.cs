@@ -112,12 +112,12 @@ public sealed class UserModel
             return 0;
         }
 
-        var birthdayLastYear = new DateTime(DateTime.Now.Year, birthdayMonth,
+        var birthdayThisYear = new DateTime(DateTime.Now.Year, birthdayMonth,
             Math.Min(birthdayDay, DateTime.DaysInMonth(DateTime.Now.Year, birthdayMonth)));
 
-        if (birthdayLastYear.Date > DateTime.Now.Date)
+        if (birthdayThisYear.Date > DateTime.Now.Date)
         {
-            return (birthdayLastYear.Date - DateTime.Now.Date).TotalDays;
+            return (birthdayThisYear.Date - DateTime.Now.Date).TotalDays;
         }
 
         var birthdayNextYear = new DateTime(DateTime.Now.AddYears(1).Year, birthdayMonth,
