@@ -13,9 +13,9 @@ namespace SyraLix.Services.Shared.TimeSheets;
 /// <inheritdoc cref="ITimeSheetService" />
 public class TimeSheetService : ITimeSheetService
 {
-    private readonly System.Net.Http.HttpClient _httpClient;
+    private readonly HttpClient _httpClient;
 
-    public TimeSheetService(System.Net.Http.HttpClient httpClient)
+    public TimeSheetService(HttpClient httpClient)
     {
         _httpClient = httpClient;
     }
@@ -241,8 +241,7 @@ public class TimeSheetService : ITimeSheetService
             if (apiResult.IsSuccessStatusCode)
             {
                 result.IsSuccessStatus = true;
-                var externalTasks = await apiResult.Content.ReadFromJsonAsync<List<ExternalTaskModel>>();
-                result.EntityResult = externalTasks;
+                result.EntityResult = await apiResult.Content.ReadFromJsonAsync<List<ExternalTaskModel>>();
             }
             else
             {

@@ -88,8 +88,7 @@ namespace SyraLix.Services.Shared.TimeSheets
                 if (response.IsSuccessStatusCode)
                 {
                     result.IsSuccessStatus = true;
-                    var r = await response.Content.ReadFromJsonAsync<TimeSheetGetProgressInMonthResponse>().ConfigureAwait(false);
-                    result.EntityResult = r;
+                    result.EntityResult = await response.Content.ReadFromJsonAsync<TimeSheetGetProgressInMonthResponse>().ConfigureAwait(false);
                 }
                 else
                 {

@@ -63,7 +63,7 @@ namespace SyraLix.Services.Shared.Users
             ApiResponseModel<UserLockCommand> result = new ApiResponseModel<UserLockCommand>();
 
 
-            if (string.IsNullOrWhiteSpace(model.Id) || !Guid.TryParse(model.Id, out Guid userId))
+            if (string.IsNullOrWhiteSpace(model.Id) || !Guid.TryParse(model.Id, out _))
             {
                 result.ResultInfo = new ApiResponseInfoModel()
                 {
@@ -91,12 +91,12 @@ namespace SyraLix.Services.Shared.Users
                 result.ResultInfo = await ProblemDetail.GetErrorInfo(response, "Блокировка пользователя",
                     "При блокировке пользователя произошла ошибка. Детали ошибки");
             }
-            catch (Exception re)
+            catch (Exception e)
             {
                 result.ResultInfo = new ApiResponseInfoModel()
                 {
                     Title = "Блокировка пользователя",
-                    Message = $"При блокировке пользователя произошла ошибка. Детали ошибки {re}"
+                    Message = $"При блокировке пользователя произошла ошибка. Детали ошибки {e}"
                 };
             }
 
@@ -113,7 +113,7 @@ namespace SyraLix.Services.Shared.Users
             ApiResponseModel<UserUnlockCommand> result = new ApiResponseModel<UserUnlockCommand>();
 
 
-            if (string.IsNullOrWhiteSpace(model.Id) || !Guid.TryParse(model.Id, out Guid userId))
+            if (string.IsNullOrWhiteSpace(model.Id) || !Guid.TryParse(model.Id, out _))
             {
                 result.ResultInfo = new ApiResponseInfoModel()
                 {
@@ -141,12 +141,12 @@ namespace SyraLix.Services.Shared.Users
                 result.ResultInfo = await ProblemDetail.GetErrorInfo(response, "Разблокировка пользователя",
                     "При разблокировке пользователя произошла ошибка. Детали ошибки");
             }
-            catch (Exception re)
+            catch (Exception e)
             {
                 result.ResultInfo = new ApiResponseInfoModel()
                 {
                     Title = "Разблокировка пользователя",
-                    Message = $"При разблокировке пользователя произошла ошибка. Детали ошибки {re}"
+                    Message = $"При разблокировке пользователя произошла ошибка. Детали ошибки {e}"
                 };
             }
 
