@@ -78,12 +78,12 @@ public sealed class ExternalTaskTrackerProvider(
                 return result;
             }
 
-            var jiraTaskModel = await response.Content.ReadFromJsonAsync<AzureDevopsTaskModel>(cancellationToken).ConfigureAwait(false);
+            var azureDevopsTaskModel = await response.Content.ReadFromJsonAsync<AzureDevopsTaskModel>(cancellationToken).ConfigureAwait(false);
             result.Add(new ExternalTaskModel
             {
-                TaskId = jiraTaskModel!.TaskId.ToString(),
-                TaskTitle = jiraTaskModel.Fields.Title,
-                TaskLink = jiraTaskModel.Links.HtmlLinks.Link
+                TaskId = azureDevopsTaskModel!.TaskId.ToString(),
+                TaskTitle = azureDevopsTaskModel.Fields.Title,
+                TaskLink = azureDevopsTaskModel.Links.HtmlLinks.Link
             });
         }
         catch (Exception error)

@@ -1,6 +1,7 @@
 using SyraLix.Domain.Core.Entities;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using SyraLix.Shared.Models.Users;
 
 namespace SyraLix.Infrastructure.Persistence.Configurations;
 
@@ -9,6 +10,6 @@ public sealed class ApplicationUserConfiguration : IEntityTypeConfiguration<Appl
     public void Configure(EntityTypeBuilder<ApplicationUser> builder)
     {
         builder.Property(t => t.Position)
-            .HasMaxLength(512);
+            .HasMaxLength(UserModel.PositionMaxLength);
     }
 }

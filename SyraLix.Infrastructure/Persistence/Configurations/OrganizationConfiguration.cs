@@ -1,6 +1,7 @@
 using SyraLix.Domain.Core.Entities;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using SyraLix.Shared.Models.Organizations;
 
 namespace SyraLix.Infrastructure.Persistence.Configurations;
 
@@ -9,7 +10,7 @@ public sealed class OrganizationConfiguration : IEntityTypeConfiguration<Organiz
     public void Configure(EntityTypeBuilder<Organization> builder)
     {
         builder.Property(t => t.Name)
-            .HasMaxLength(1024)
+            .HasMaxLength(OrganizationModel.NameMaxLength)
             .IsRequired();
         
         builder.Property(t => t.Description)

@@ -2,6 +2,7 @@ using SyraLix.Domain.Core.Entities;
 using SyraLix.Infrastructure.Persistence.Converters;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using SyraLix.Shared.Models.Projects;
 
 namespace SyraLix.Infrastructure.Persistence.Configurations;
 
@@ -10,7 +11,7 @@ public sealed class ProjectConfiguration : IEntityTypeConfiguration<Project>
     public void Configure(EntityTypeBuilder<Project> builder)
     {
         builder.Property(t => t.Name)
-            .HasMaxLength(512)
+            .HasMaxLength(ProjectModel.NameMaxLength)
             .IsRequired();
         
         builder.Property(t => t.LogoContent)
@@ -20,11 +21,11 @@ public sealed class ProjectConfiguration : IEntityTypeConfiguration<Project>
             .IsRequired(false);
 
         builder.Property(t => t.ExternalTaskTrackerApiUrl)
-            .HasMaxLength(1024)
+            .HasMaxLength(ProjectModel.ExternalTaskTrackerApiUrlMaxLength)
             .IsRequired(false);
         
         builder.Property(t => t.ExternalTaskTrackerApiUsername)
-            .HasMaxLength(128)
+            .HasMaxLength(ProjectModel.ExternalTaskTrackerApiUsernameMaxLength)
             .IsRequired(false);
 
         builder.Property(t => t.ExternalTaskTrackerApiPassword)

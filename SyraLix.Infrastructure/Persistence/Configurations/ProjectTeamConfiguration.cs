@@ -1,6 +1,7 @@
 using SyraLix.Domain.Core.Entities;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using SyraLix.Shared.Models.ProjectTeams;
 
 namespace SyraLix.Infrastructure.Persistence.Configurations;
 
@@ -9,7 +10,7 @@ public sealed class ProjectTeamConfiguration : IEntityTypeConfiguration<ProjectT
     public void Configure(EntityTypeBuilder<ProjectTeam> builder)
     {
         builder.Property(t => t.Name)
-            .HasMaxLength(512)
+            .HasMaxLength(ProjectTeamModel.NameMaxLength)
             .IsRequired();
         
         builder.Property(t => t.Description)

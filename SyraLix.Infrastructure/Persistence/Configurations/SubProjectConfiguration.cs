@@ -1,6 +1,7 @@
 using SyraLix.Domain.Core.Entities;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using SyraLix.Shared.Models.SubProjects;
 
 namespace SyraLix.Infrastructure.Persistence.Configurations;
 
@@ -9,7 +10,7 @@ public sealed class SubProjectConfiguration : IEntityTypeConfiguration<SubProjec
     public void Configure(EntityTypeBuilder<SubProject> builder)
     {
         builder.Property(t => t.Name)
-            .HasMaxLength(512)
+            .HasMaxLength(SubProjectModel.NameMaxLength)
             .IsRequired();
 
         builder.Property(t => t.StartDate)
