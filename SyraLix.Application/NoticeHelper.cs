@@ -1,21 +1,23 @@
+using SyraLix.Shared.Models.Notices;
+
 namespace SyraLix.Application;
 
 /// <summary>
-/// Шаблоны текстов уведомлений по идентификатору типа (SyraLix.Shared.Models.Notices.NoticeType).
+/// Шаблоны текстов уведомлений по типу уведомления.
 /// </summary>
 public static class NoticeHelper
 {
     public static readonly IReadOnlyDictionary<int, string> NoticeTypeMessages = new Dictionary<int, string>
     {
-        [1] = "Отклонены таймшиты за даты: {0}",
-        [101] = "Рабочий элемент {0} изменен",
-        [102] = "В рабочий элемент {0} добавлен комментарий",
-        [103] = "В рабочий элемент {0} добавлен тег {1}",
-        [104] = "В рабочем элементе {0} изменен исполнитель: {1}",
-        [105] = "В рабочем элементе {0} изменен статус: {1}",
-        [106] = "Создана копия рабочего элемента {0}",
-        [107] = "В рабочем элементе {0} удален тег",
-        [201] = "Вас добавили в команду {0} проекта {1}",
-        [202] = "Вас удалили из команды {0} проекта {1}",
+        [(int)NoticeType.TimeSheetReject] = "Отклонены таймшиты за даты: {0}",
+        [(int)NoticeType.WorkItemUpdate] = "Рабочий элемент {0} изменен",
+        [(int)NoticeType.WorkItemAddComment] = "В рабочий элемент {0} добавлен комментарий",
+        [(int)NoticeType.WorkItemAddTag] = "В рабочий элемент {0} добавлен тег {1}",
+        [(int)NoticeType.WorkItemChangeAssignedUser] = "В рабочем элементе {0} изменен исполнитель: {1}",
+        [(int)NoticeType.WorkItemChangeStatus] = "В рабочем элементе {0} изменен статус: {1}",
+        [(int)NoticeType.WorkItemCopy] = "Создана копия рабочего элемента {0}",
+        [(int)NoticeType.WorkItemRemoveTag] = "В рабочем элементе {0} удален тег",
+        [(int)NoticeType.ProjectTeamAddMember] = "Вас добавили в команду {0} проекта {1}",
+        [(int)NoticeType.ProjectTeamRemoveMember] = "Вас удалили из команды {0} проекта {1}",
     };
 }

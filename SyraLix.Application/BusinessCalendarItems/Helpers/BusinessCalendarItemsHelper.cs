@@ -7,11 +7,11 @@ namespace SyraLix.Application.BusinessCalendarItems.Helpers
     internal static class BusinessCalendarItemsHelper
     {
         internal static async Task<List<BusinessCalendarForPeriod>> GetBusinessCalendarForPeriod(
-            IApplicationDbContext _context,
+            IApplicationDbContext context,
             DateTime startDate, DateTime endDate,
             CancellationToken cancellationToken)
         {
-            return await _context.BusinessCalendarItems
+            return await context.BusinessCalendarItems
                 .Where(bci => new DateTime(bci.Year, bci.Month, bci.Day) >= startDate && new DateTime(bci.Year, bci.Month, bci.Day) <= endDate)
                 .Select(bci => new BusinessCalendarForPeriod
                 {

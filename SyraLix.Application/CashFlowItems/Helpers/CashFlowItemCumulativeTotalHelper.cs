@@ -87,14 +87,14 @@ public static class CashFlowItemCumulativeTotalHelper
             IncomeAmount = g.Where(item => item.Activity.IsIncome).Sum(item => item.Amount),
             OutcomeAmount = g.Where(item => !item.Activity.IsIncome).Sum(item => -item.Amount),
             Amount = context.CashFlowItems
-                .Where(c => c.PaymentDate <= g.Key && c.Status != 3 &&
+                .Where(c => c.PaymentDate <= g.Key && c.Status != (int)CashFlowItemStatus.Cancelled &&
                     (request.OrganizationIds != null && request.OrganizationIds.Any()
                         ? request.OrganizationIds.Contains(c.OrganizationId)
                         : c.OrganizationId > 0))
                 .Sum(item => item.Activity.IsIncome ? item.Amount : -item.Amount),
         });
 
-        var lastCashFlowPaymentDateLessOrEqualToStartDate = await FindLatestExistingItemDateBeforGivenInterval(
+        var lastCashFlowPaymentDateLessOrEqualToStartDate = await FindLatestExistingItemDateBeforeGivenInterval(
             request, context, cancellationToken).ConfigureAwait(false);
 
         List<CashFlowItemSchedulerModel> items;
@@ -189,7 +189,7 @@ public static class CashFlowItemCumulativeTotalHelper
         }
     }
 
-    private static async Task<DateTime?> FindLatestExistingItemDateBeforGivenInterval(
+    private static async Task<DateTime?> FindLatestExistingItemDateBeforeGivenInterval(
         CashFlowItemSchedulerRequest request,
         IApplicationDbContext context,
         CancellationToken cancellationToken)
@@ -227,7 +227,7 @@ public static class CashFlowItemCumulativeTotalHelper
     {
         var query = context.CashFlowItems
             .Include(c => c.Activity)
-            .Where(item => item.Status != 3);
+            .Where(item => item.Status != (int)CashFlowItemStatus.Cancelled);
 
         if (request.OrganizationIds != null && request.OrganizationIds.Any())
         {

@@ -8,7 +8,7 @@ namespace SyraLix.Application.Projects.Helpers;
 internal static class ResourcePlanHelper
 {
     internal static async Task<List<ResourcePlanDataLineCapacity>> GetResourcePlanItemsAccordingBusinessCalendar(
-        IApplicationDbContext _context,
+        IApplicationDbContext context,
         DateTime startDate,
         DateTime endDate,
         List<ResourcePlanQueryDataLineCapacity> capacities,
@@ -23,7 +23,7 @@ internal static class ResourcePlanHelper
         }
 
         List<BusinessCalendarForPeriod> businessCalendarForPeriod =
-            await BusinessCalendarItemsHelper.GetBusinessCalendarForPeriod(_context, startDate, endDate, cancellationToken)
+            await BusinessCalendarItemsHelper.GetBusinessCalendarForPeriod(context, startDate, endDate, cancellationToken)
                 .ConfigureAwait(false);
 
         foreach (var item in capacities)

@@ -1,3 +1,4 @@
+using SyraLix.Application.Common.Extensions;
 using SyraLix.Domain.Core.Entities;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
@@ -9,7 +10,7 @@ public sealed class CashFlowActivityConfiguration : IEntityTypeConfiguration<Cas
     public void Configure(EntityTypeBuilder<CashFlowActivity> builder)
     {
         builder.Property(t => t.Name)
-            .HasMaxLength(1024)
+            .HasMaxLength(DataSchema.NameMaximumLength)
             .IsRequired();
         
         builder.Property(t => t.Description)

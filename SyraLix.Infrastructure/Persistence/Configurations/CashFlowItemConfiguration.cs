@@ -1,3 +1,4 @@
+using SyraLix.Application.Common.Extensions;
 using SyraLix.Domain.Core.Entities;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
@@ -9,7 +10,7 @@ public sealed class CashFlowItemConfiguration : IEntityTypeConfiguration<CashFlo
     public void Configure(EntityTypeBuilder<CashFlowItem> builder)
     {
         builder.Property(t => t.Name)
-            .HasMaxLength(1024)
+            .HasMaxLength(DataSchema.NameMaximumLength)
             .IsRequired();
         
         builder.Property(t => t.Amount)

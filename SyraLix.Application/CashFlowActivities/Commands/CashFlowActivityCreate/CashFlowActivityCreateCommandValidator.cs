@@ -1,4 +1,5 @@
 using SyraLix.Shared.Models.CashFlowActivities;
+using SyraLix.Application.Common.Extensions;
 using FluentValidation;
 
 namespace SyraLix.Application.CashFlowActivities.Commands.CashFlowActivityCreate
@@ -7,7 +8,7 @@ namespace SyraLix.Application.CashFlowActivities.Commands.CashFlowActivityCreate
     {
         public CashFlowActivityCreateCommandValidator()
         {
-            RuleFor(v => v.Name).NotEmpty().WithMessage("Название обязательно для заполнения.").MaximumLength(1024).WithMessage($"Название не должно превышать {1024} символов");
+            RuleFor(v => v.Name).NotEmpty().WithMessage("Название обязательно для заполнения.").MaximumLength(DataSchema.NameMaximumLength).WithMessage($"Название не должно превышать {DataSchema.NameMaximumLength} символов");
         }
     }
 }

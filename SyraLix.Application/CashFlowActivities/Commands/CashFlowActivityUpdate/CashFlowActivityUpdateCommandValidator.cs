@@ -2,6 +2,7 @@ namespace SyraLix.Application.CashFlowActivities.Commands.CashFlowActivityUpdate
 
 using SyraLix.Shared.Models.CashFlowActivities;
 
+using SyraLix.Application.Common.Extensions;
 using FluentValidation;
 
 /// <summary>
@@ -17,7 +18,7 @@ public sealed class CashFlowActivityUpdateCommandValidator : AbstractValidator<C
         RuleFor(v => v.Name)
             .NotEmpty()
             .WithMessage(_ => "Название обязательно для заполнения.")
-            .MaximumLength(1024)
-            .WithMessage(_ => "Название не должно превышать 1024 символов");
+            .MaximumLength(DataSchema.NameMaximumLength)
+            .WithMessage(_ => $"Название не должно превышать {DataSchema.NameMaximumLength} символов");
     }
 }

@@ -21,8 +21,8 @@ public sealed class ProjectCreateCommandValidator : AbstractValidator<ProjectCre
         RuleFor(v => v.Name)
             .NotEmpty()
             .WithMessage(_ => "Название обязательно для заполнения.")
-            .MaximumLength(512)
-            .WithMessage(_ => "Название не должно превышать 512 символов")
+            .MaximumLength(ProjectModel.NameMaxLength)
+            .WithMessage(_ => $"Название не должно превышать {ProjectModel.NameMaxLength} символов")
             .MustAsync(BeUniqueTitle)
             .WithMessage(_ => NameExistsValidatorText);
 

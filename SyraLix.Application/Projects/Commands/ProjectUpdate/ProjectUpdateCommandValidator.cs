@@ -25,8 +25,8 @@ public sealed class ProjectUpdateCommandValidator : AbstractValidator<ProjectUpd
         RuleFor(v => v.Name)
             .NotEmpty()
             .WithMessage(_ => "Название обязательно для заполнения.")
-            .MaximumLength(512)
-            .WithMessage(_ => "Название не должно превышать 512 символов");
+            .MaximumLength(ProjectModel.NameMaxLength)
+            .WithMessage(_ => $"Название не должно превышать {ProjectModel.NameMaxLength} символов");
 
         RuleFor(v => v)
             .MustAsync(BeUniqueTitle)

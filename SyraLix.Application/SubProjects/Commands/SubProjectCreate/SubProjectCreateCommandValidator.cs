@@ -1,3 +1,4 @@
+using SyraLix.Shared.Models.SubProjects;
 using FluentValidation;
 using SyraLix.Application.Common.Interfaces;
 using Microsoft.EntityFrameworkCore;
@@ -24,7 +25,7 @@ public sealed class SubProjectCreateCommandValidator : AbstractValidator<Shared.
 
         RuleFor(v => v.Name)
             .NotEmpty().WithMessage(c => "Название обязательно для заполнения." )
-            .MaximumLength(512).WithMessage(c => $"Название не должно превышать {512} символов");
+            .MaximumLength(SubProjectModel.NameMaxLength).WithMessage(c => $"Название не должно превышать {SubProjectModel.NameMaxLength} символов");
 
         RuleFor(v => v)
             .MustAsync(BeUniqueTitle).WithMessage(c => NameExistsValidatorText);

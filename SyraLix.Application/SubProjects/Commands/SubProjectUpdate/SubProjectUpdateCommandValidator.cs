@@ -20,7 +20,7 @@ public sealed class SubProjectUpdateCommandValidator : AbstractValidator<SubProj
         
         RuleFor(v => v.Id).GreaterThan(0).WithMessage("Необходимо указать идентификатор объекта.");
         RuleFor(v => v.Name).NotEmpty().WithMessage("Название обязательно для заполнения.")
-            .MaximumLength(512).WithMessage($"Название не должно превышать {512} символов");
+            .MaximumLength(SubProjectModel.NameMaxLength).WithMessage($"Название не должно превышать {SubProjectModel.NameMaxLength} символов");
         RuleFor(v => v).MustAsync(BeUniqueTitle).WithMessage(NameExistsValidatorText);
         RuleFor(v => v.ProjectId).NotEmpty().WithMessage(ProjectIdRequiredValidatorText);
     }

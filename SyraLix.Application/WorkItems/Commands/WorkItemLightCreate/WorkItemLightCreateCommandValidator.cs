@@ -15,8 +15,8 @@ public sealed class WorkItemLightCreateCommandValidator : AbstractValidator<Work
         RuleFor(v => v.Name)
             .NotEmpty()
             .WithMessage(_ => "Название обязательно для заполнения.")
-            .MaximumLength(1024)
-            .WithMessage(_ => $"Название не должно превышать {1024} символов");
+            .MaximumLength(WorkItemModel.NameMaxLength)
+            .WithMessage(_ => $"Название не должно превышать {WorkItemModel.NameMaxLength} символов");
 
         RuleFor(v => v.ProjectId)
             .GreaterThan(0)

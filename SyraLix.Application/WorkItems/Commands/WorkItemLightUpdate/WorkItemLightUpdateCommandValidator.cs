@@ -11,8 +11,8 @@ public sealed class WorkItemLightUpdateCommandValidator : AbstractValidator<Work
     public WorkItemLightUpdateCommandValidator()
     {
         RuleFor(v => v.Id).GreaterThan(0).WithMessage(_ => $"Необходимо указать идентификатор объекта.");
-        RuleFor(v => v.Name).NotEmpty().WithMessage(command => $"Название обязательно для заполнения.").MaximumLength(1024)
-            .WithMessage(_ => $"Название не должно превышать {1024} символов");
+        RuleFor(v => v.Name).NotEmpty().WithMessage(command => $"Название обязательно для заполнения.").MaximumLength(WorkItemModel.NameMaxLength)
+            .WithMessage(_ => $"Название не должно превышать {WorkItemModel.NameMaxLength} символов");
         RuleFor(v => v.ItemType).GreaterThanOrEqualTo((int)Enums.WorkItemType.Bug).WithMessage(_ => ItemTypeRequiredValidatorText);
     }
 }

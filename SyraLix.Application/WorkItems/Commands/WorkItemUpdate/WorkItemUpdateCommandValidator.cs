@@ -15,8 +15,8 @@ public sealed class WorkItemUpdateCommandValidator : AbstractValidator<WorkItemU
     public WorkItemUpdateCommandValidator()
     {
         RuleFor(v => v.Id).GreaterThan(0).WithMessage(_ => $"Необходимо указать идентификатор объекта.");
-        RuleFor(v => v.Name).NotEmpty().WithMessage(_ => $"Название обязательно для заполнения.").MaximumLength(1024)
-            .WithMessage(_ => $"Название не должно превышать {1024} символов");
+        RuleFor(v => v.Name).NotEmpty().WithMessage(_ => $"Название обязательно для заполнения.").MaximumLength(WorkItemModel.NameMaxLength)
+            .WithMessage(_ => $"Название не должно превышать {WorkItemModel.NameMaxLength} символов");
         RuleFor(v => v.Status).GreaterThanOrEqualTo((int)Enums.WorkItemStatus.New).WithMessage(_ => StatusRequiredValidatorText);
         RuleFor(v => v.ItemType).GreaterThanOrEqualTo((int)Enums.WorkItemType.Bug).WithMessage(_ => ItemTypeRequiredValidatorText);
         RuleFor(v => v.AssignedUserId).NotEmpty().WithMessage(_ => AssignedUserIdRequiredValidatorText);
