@@ -23,9 +23,9 @@ namespace SyraLix.Application.BusinessCalendarItems.Commands.BusinessCalendarIte
         private async Task<bool> HandleInternal(BusinessCalendarItemGenerateDataForYearCommand request, CancellationToken cancellationToken)
         {
             var existingItems = await _context.BusinessCalendarItems.Where(l => l.Year == request.Year).ToListAsync(cancellationToken).ConfigureAwait(false);
-            var iDaysCount = (new DateTime(request.Year, 12, 31) - new DateTime(request.Year, 1, 1)).TotalDays + 1;
+            var daysCount = (new DateTime(request.Year, 12, 31) - new DateTime(request.Year, 1, 1)).TotalDays + 1;
             var firstDay = new DateTime(request.Year, 1, 1);
-            for (var i = 0; i < iDaysCount; i++)
+            for (var i = 0; i < daysCount; i++)
             {
                 var currentDay = firstDay.AddDays(i);
                 var item = existingItems.Find(it => it.Year == request.Year && it.Month == currentDay.Month && it.Day == currentDay.Day);

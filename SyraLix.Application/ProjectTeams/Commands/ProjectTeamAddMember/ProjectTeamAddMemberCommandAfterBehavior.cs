@@ -8,7 +8,7 @@ namespace SyraLix.Application.ProjectTeams.Commands.ProjectTeamAddMember;
 
 public class ProjectTeamAddMemberCommandAfterBehavior : IRequestPostProcessor<ProjectTeamAddMemberCommand, ProjectTeamUserModel>
 {
-    private const int UserAddedInTeamNoticeType = 201;
+    private const int UserAddedInTeamNoticeType = (int)NoticeType.ProjectTeamAddMember;
 
     private readonly IApplicationDbContext _context;
     private readonly INoticeService _noticeService;

@@ -8,7 +8,7 @@ namespace SyraLix.Application.ProjectTeams.Commands.ProjectTeamRemoveMember;
 
 public class ProjectTeamRemoveMemberCommandAfterBehavior : IRequestPostProcessor<ProjectTeamRemoveMemberCommand, ProjectTeamUserModel>
 {
-    private const int UserRemovedInTeamNoticeType = 202;
+    private const int UserRemovedFromTeamNoticeType = (int)NoticeType.ProjectTeamRemoveMember;
 
     private readonly IApplicationDbContext _context;
     private readonly INoticeService _noticeService;
@@ -29,7 +29,7 @@ public class ProjectTeamRemoveMemberCommandAfterBehavior : IRequestPostProcessor
             return;
         }
 
-        var noticeMessage = string.Format(NoticeHelper.NoticeTypeMessages[UserRemovedInTeamNoticeType], projectTeam.Name, projectTeam.Project.Name);
-        await _noticeService.Create(UserRemovedInTeamNoticeType, noticeMessage, new List<string>{ request.UserId }, cancellationToken);
+        var noticeMessage = string.Format(NoticeHelper.NoticeTypeMessages[UserRemovedFromTeamNoticeType], projectTeam.Name, projectTeam.Project.Name);
+        await _noticeService.Create(UserRemovedFromTeamNoticeType, noticeMessage, new List<string>{ request.UserId }, cancellationToken);
     }
 }

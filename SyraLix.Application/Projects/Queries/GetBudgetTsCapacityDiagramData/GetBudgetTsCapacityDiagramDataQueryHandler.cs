@@ -76,7 +76,7 @@ public sealed class GetBudgetTsCapacityDiagramDataQueryHandler
 				Budget = g.Sum(cap => cap.HoursPerDay * cap.PricePerHour),
 			});
 
-		var timeSheetsGrouppedBySubProject = await _context.TimeSheets
+		var timeSheetsGroupedBySubProject = await _context.TimeSheets
 			.Where(ts => ts.ProjectId == request.ProjectId)
 			.GroupBy(ts => new {ts.SubProjectId, ts.ActivityId, ts.AuthorId, ts.TimeSheetDate})
 			.Select(g => new 
@@ -103,15 +103,15 @@ public sealed class GetBudgetTsCapacityDiagramDataQueryHandler
 		{
 			decimal timeSheetsBudget = 0;
 
-			foreach(var timeSheetsGrouppedBySubProjectItem in timeSheetsGrouppedBySubProject.Where(ts => ts.Key.SubProjectId == subProject.Id))
+			foreach(var timeSheetsGroupedBySubProjectItem in timeSheetsGroupedBySubProject.Where(ts => ts.Key.SubProjectId == subProject.Id))
 			{
 				timeSheetsBudget += capacityGroupedBySubProjectItem
 				                                .Where(c => c.Key.SubProjectId == subProject.Id
-				                                            && c.Key.ActivityId == timeSheetsGrouppedBySubProjectItem.Key.ActivityId
-				                                            && c.Key.UserId == timeSheetsGrouppedBySubProjectItem.Key.AuthorId
-				                                            && c.Key.Date == timeSheetsGrouppedBySubProjectItem.Key.TimeSheetDate)
+				                                            && c.Key.ActivityId == timeSheetsGroupedBySubProjectItem.Key.ActivityId
+				                                            && c.Key.UserId == timeSheetsGroupedBySubProjectItem.Key.AuthorId
+				                                            && c.Key.Date == timeSheetsGroupedBySubProjectItem.Key.TimeSheetDate)
 				                                .Sum(c => c.Price)
-				                                * timeSheetsGrouppedBySubProjectItem.Hours;
+				                                * timeSheetsGroupedBySubProjectItem.Hours;
 			}
 
 			response.Data.Add(new GetBudgetTsCapacityDiagramDataResponseLine

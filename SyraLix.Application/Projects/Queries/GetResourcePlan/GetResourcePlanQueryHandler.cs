@@ -78,16 +78,16 @@ public sealed class GetResourcePlanQueryHandler : IRequestHandler<GetResourcePla
 
         List<ResourcePlanDataLine> userCapacitiesListNew = new();
 
-        foreach (var userCracitiesItem in userCapacitiesList)
+        foreach (var userCapacitiesItem in userCapacitiesList)
         {
             ResourcePlanDataLine userCapacitiesItemNew = new()
             {
-                UserId = userCracitiesItem.UserId!,
-                UserName = userCracitiesItem.UserName,
+                UserId = userCapacitiesItem.UserId!,
+                UserName = userCapacitiesItem.UserName,
                 Capacities = new List<ResourcePlanDataLineCapacity>()
             };
 
-            userCapacitiesItemNew.Capacities = await ResourcePlanHelper.GetResourcePlanItemsAccordingBusinessCalendar(_context, startDate, endDate, userCracitiesItem.Capacities!.ToList(), cancellationToken).ConfigureAwait(false);
+            userCapacitiesItemNew.Capacities = await ResourcePlanHelper.GetResourcePlanItemsAccordingBusinessCalendar(_context, startDate, endDate, userCapacitiesItem.Capacities!.ToList(), cancellationToken).ConfigureAwait(false);
             userCapacitiesListNew.Add(userCapacitiesItemNew);
         }
 

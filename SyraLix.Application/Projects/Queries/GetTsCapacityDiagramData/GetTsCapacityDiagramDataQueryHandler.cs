@@ -35,7 +35,7 @@ namespace SyraLix.Application.Projects.Queries.GetTsCapacityDiagramData
 
 		private async Task<GetTsCapacityDiagramDataResponse> HandleInternal(GetTsCapacityDiagramDataRequest request, CancellationToken cancellationToken)
 		{
-			var capitalEntities = await _context
+			var capacities = await _context
 				.SubProjects
 				.Where(sp => sp.ProjectId == request.ProjectId)
 				.SelectMany(sp => sp.SubProjectCapacities)
@@ -55,11 +55,11 @@ namespace SyraLix.Application.Projects.Queries.GetTsCapacityDiagramData
 				.ConfigureAwait(false);
 
 			var items = new List<ResourcePlanDataLineCapacity>();
-			if (capitalEntities.Count > 0)
+			if (capacities.Count > 0)
 			{
-				var start = capitalEntities.Min(c => c.StartDate);
-				var end = capitalEntities.Max(c => c.EndDate);
-				items = await ResourcePlanHelper.GetResourcePlanItemsAccordingBusinessCalendar(_context, start, end, capitalEntities, cancellationToken).ConfigureAwait(false);
+				var start = capacities.Min(c => c.StartDate);
+				var end = capacities.Max(c => c.EndDate);
+				items = await ResourcePlanHelper.GetResourcePlanItemsAccordingBusinessCalendar(_context, start, end, capacities, cancellationToken).ConfigureAwait(false);
 			}
 
 			var capacitiesForCalculations = items

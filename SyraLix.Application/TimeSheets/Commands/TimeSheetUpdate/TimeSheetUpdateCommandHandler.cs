@@ -1,6 +1,7 @@
 using SyraLix.Application.Common.Exceptions;
 using SyraLix.Application.Common.Interfaces;
 using SyraLix.Application.Common.Mappings;
+using SyraLix.Shared;
 using SyraLix.Shared.Models.TimeSheets;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
@@ -39,7 +40,7 @@ public sealed class TimeSheetUpdateCommandHandler : IRequestHandler<TimeSheetUpd
         var query = _context.TimeSheets
             .Where(l => l.Id == request.Id && l.Status == (int)ApplicationTimeSheetStatus.New);
 
-        if (_currentUserService.IsInRole("TimeSheetUser"))
+        if (_currentUserService.IsInRole(UserConstants.RoleNameTimeSheetUser))
         {
             query = query.Where(l => l.AuthorId == _currentUserService.UserId);
         }

@@ -1,6 +1,7 @@
 using SyraLix.Application.Common.Exceptions;
 using SyraLix.Application.Common.Interfaces;
 using SyraLix.Domain.Core.Entities;
+using SyraLix.Shared;
 using SyraLix.Shared.Models.TimeSheets;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
@@ -44,7 +45,7 @@ public sealed class TimeSheetGetExcelQueryHandler : IRequestHandler<TimeSheetGet
                                           .Include(t => t.Author)
                                           .Where(ts => ts.TimeSheetDate >= request.StartDate && ts.TimeSheetDate <= enddate);
 
-        if (_currentUserService.IsInRole("TimeSheetUser"))
+        if (_currentUserService.IsInRole(UserConstants.RoleNameTimeSheetUser))
         {
             query = query.Where(ts => ts.AuthorId == _currentUserService.UserId);
         }

@@ -12,7 +12,7 @@ public class WorkItemAddCommentCommandAfterBehavior(INoticeService noticeService
 {
     public async Task Process(WorkItemAddCommentCommand request, WorkItemCommentModel response, CancellationToken cancellationToken)
     {
-        var noticeMessage = string.Format(NoticeHelper.NoticeTypeMessages[102], request.WorkItemId);
+        var noticeMessage = string.Format(NoticeHelper.NoticeTypeMessages[(int)NoticeType.WorkItemAddComment], request.WorkItemId);
 
         var workItem = await context.WorkItems
             .Where(l => l.Id == request.WorkItemId)

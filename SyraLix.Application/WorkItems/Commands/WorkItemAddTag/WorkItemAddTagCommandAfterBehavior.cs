@@ -12,7 +12,7 @@ public class WorkItemAddTagCommandAfterBehavior(INoticeService noticeService, IA
 {
     public async Task Process(WorkItemAddTagCommand request, WorkItemTagModel response, CancellationToken cancellationToken)
     {
-        var noticeMessage = string.Format(NoticeHelper.NoticeTypeMessages[103], request.WorkItemId, request.Tag);
+        var noticeMessage = string.Format(NoticeHelper.NoticeTypeMessages[(int)NoticeType.WorkItemAddTag], request.WorkItemId, request.Tag);
 
         var workItem = await context.WorkItems
             .Where(l => l.Id == request.WorkItemId)

@@ -21,7 +21,7 @@ public class WorkItemChangeAssignedUserCommandAfterBehavior : IRequestPostProces
 
     public async Task Process(WorkItemChangeAssignedUserCommand request, WorkItemModel response, CancellationToken cancellationToken)
     {
-        var noticeType = 104;
+        var noticeType = (int)NoticeType.WorkItemChangeAssignedUser;
 
         WorkItem? entity = await _context.WorkItems
                                .Where(l => l.Id == request.WorkItemId)

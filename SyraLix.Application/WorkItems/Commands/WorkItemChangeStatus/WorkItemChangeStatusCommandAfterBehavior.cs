@@ -17,7 +17,7 @@ public class WorkItemChangeStatusCommandAfterBehavior : IRequestPostProcessor<Wo
 
     public async Task Process(WorkItemChangeStatusCommand request, WorkItemModel response, CancellationToken cancellationToken)
     {
-        var noticeType = 105;
+        var noticeType = (int)NoticeType.WorkItemChangeStatus;
 
         var description = string.Format(NoticeHelper.NoticeTypeMessages[noticeType], request.WorkItemId, ((WorkItemStatus)request.NewStatus).GetDescription());
 

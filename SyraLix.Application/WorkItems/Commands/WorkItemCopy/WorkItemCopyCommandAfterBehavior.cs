@@ -16,7 +16,7 @@ public class WorkItemCopyCommandAfterBehavior : IRequestPostProcessor<WorkItemCo
 
     public async Task Process(WorkItemCopyCommand request, WorkItemModel response, CancellationToken cancellationToken)
     {
-        var noticeType = 106;
+        var noticeType = (int)NoticeType.WorkItemCopy;
 
         var description = string.Format(NoticeHelper.NoticeTypeMessages[noticeType], request.WorkItemId);
 

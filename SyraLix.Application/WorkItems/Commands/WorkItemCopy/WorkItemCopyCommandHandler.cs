@@ -5,6 +5,7 @@ using SyraLix.Application.Common.Mappings;
 using SyraLix.Domain.Core.Entities;
 using SyraLix.Shared.Models.WorkItems;
 using Microsoft.EntityFrameworkCore;
+using Enums = SyraLix.Domain.Core.Enums;
 
 namespace SyraLix.Application.WorkItems.Commands.WorkItemCopy;
 
@@ -41,7 +42,7 @@ public sealed class WorkItemCopyCommandHandler : IRequestHandler<WorkItemCopyCom
                        throw new NotFoundException(nameof(WorkItem), request.WorkItemId);
 
         workItem.Id = 0;
-        workItem.Status = 0;
+        workItem.Status = (int)Enums.WorkItemStatus.New;
         workItem.CreatedDate = _dateTimeService.Now.DateTime;
         workItem.AuthorId = _currentUserService.UserId;
         workItem.UpdatedDate = null;

@@ -23,8 +23,8 @@ public sealed class WorkItemLightCreateCommandHandler : IRequestHandler<WorkItem
         _dateTimeService = dateTimeService;
     }
 
-    public System.Threading.Tasks.Task<WorkItemModel> Handle(WorkItemLightCreateCommand request,
-        System.Threading.CancellationToken cancellationToken)
+    public Task<WorkItemModel> Handle(WorkItemLightCreateCommand request,
+        CancellationToken cancellationToken)
     {
         if (request is null)
         {
@@ -34,8 +34,8 @@ public sealed class WorkItemLightCreateCommandHandler : IRequestHandler<WorkItem
         return HandleInternal(request, cancellationToken);
     }
 
-    private async System.Threading.Tasks.Task<WorkItemModel> HandleInternal(WorkItemLightCreateCommand request,
-        System.Threading.CancellationToken cancellationToken)
+    private async Task<WorkItemModel> HandleInternal(WorkItemLightCreateCommand request,
+        CancellationToken cancellationToken)
     {
         var entity = new WorkItem();
 

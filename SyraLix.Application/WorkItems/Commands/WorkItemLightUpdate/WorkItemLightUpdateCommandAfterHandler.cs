@@ -13,12 +13,12 @@ public class WorkItemLightUpdateCommandAfterHandler : MediatR.Pipeline.IRequestP
         _noticeService = noticeService;
     }
     
-    public async System.Threading.Tasks.Task Process(WorkItemLightUpdateCommand request, WorkItemModel response, System.Threading.CancellationToken cancellationToken)
+    public async Task Process(WorkItemLightUpdateCommand request, WorkItemModel response, CancellationToken cancellationToken)
     {
         var noticeMessage = string.Format(
-            NoticeHelper.NoticeTypeMessages[101],
+            NoticeHelper.NoticeTypeMessages[(int)NoticeType.WorkItemUpdate],
             request.Id);
 
-        await _noticeService.Create(101, noticeMessage, new System.Collections.Generic.List<string> { response.AssignedUserId }, cancellationToken);
+        await _noticeService.Create((int)NoticeType.WorkItemUpdate, noticeMessage, new List<string> { response.AssignedUserId }, cancellationToken);
     }
 }

@@ -19,8 +19,8 @@ public sealed class WorkItemLightUpdateCommandHandler : IRequestHandler<WorkItem
         _dateTimeService = dateTimeService;
     }
 
-    public System.Threading.Tasks.Task<WorkItemModel> Handle(WorkItemLightUpdateCommand request,
-        System.Threading.CancellationToken cancellationToken)
+    public Task<WorkItemModel> Handle(WorkItemLightUpdateCommand request,
+        CancellationToken cancellationToken)
     {
         if (request is null)
         {
@@ -30,8 +30,8 @@ public sealed class WorkItemLightUpdateCommandHandler : IRequestHandler<WorkItem
         return HandleInternal(request, cancellationToken);
     }
 
-    private async System.Threading.Tasks.Task<WorkItemModel> HandleInternal(WorkItemLightUpdateCommand request,
-        System.Threading.CancellationToken cancellationToken)
+    private async Task<WorkItemModel> HandleInternal(WorkItemLightUpdateCommand request,
+        CancellationToken cancellationToken)
     {
         var entity = await _context.WorkItems.Where(l => l.Id == request.Id).SingleOrDefaultAsync(cancellationToken)
             .ConfigureAwait(false);

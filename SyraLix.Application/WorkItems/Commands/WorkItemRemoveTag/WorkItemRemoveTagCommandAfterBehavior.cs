@@ -23,10 +23,10 @@ public class WorkItemRemoveTagCommandAfterBehavior : IRequestPostProcessor<WorkI
         _context = context;
     }
     
-    public async System.Threading.Tasks.Task Process(WorkItemRemoveTagCommand request, long response, System.Threading.CancellationToken cancellationToken)
+    public async Task Process(WorkItemRemoveTagCommand request, long response, CancellationToken cancellationToken)
     {
         var noticeMessage = string.Format(
-            NoticeHelper.NoticeTypeMessages[107],
+            NoticeHelper.NoticeTypeMessages[(int)NoticeType.WorkItemRemoveTag],
             request.WorkItemId);
 
         var entity = await _context.WorkItems.Where(l => l.Id == request.WorkItemId).SingleOrDefaultAsync(cancellationToken)
@@ -37,6 +37,6 @@ public class WorkItemRemoveTagCommandAfterBehavior : IRequestPostProcessor<WorkI
             throw new NotFoundException(nameof(WorkItem), request.WorkItemId);
         }
 
-        await _noticeService.Create(107, noticeMessage, new System.Collections.Generic.List<string> { entity.AssignedUserId }, cancellationToken);
+        await _noticeService.Create((int)NoticeType.WorkItemRemoveTag, noticeMessage, new List<string> { entity.AssignedUserId }, cancellationToken);
     }
 }

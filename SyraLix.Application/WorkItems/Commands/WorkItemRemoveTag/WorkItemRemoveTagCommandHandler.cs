@@ -16,8 +16,8 @@ public sealed class WorkItemRemoveTagCommandHandler : IRequestHandler<WorkItemRe
         _context = context;
     }
 
-    public System.Threading.Tasks.Task<long> Handle(WorkItemRemoveTagCommand request,
-        System.Threading.CancellationToken cancellationToken)
+    public Task<long> Handle(WorkItemRemoveTagCommand request,
+        CancellationToken cancellationToken)
     {
         if (request is null)
         {
@@ -27,8 +27,8 @@ public sealed class WorkItemRemoveTagCommandHandler : IRequestHandler<WorkItemRe
         return HandleInternal(request, cancellationToken);
     }
 
-    private async System.Threading.Tasks.Task<long> HandleInternal(WorkItemRemoveTagCommand request,
-        System.Threading.CancellationToken cancellationToken)
+    private async Task<long> HandleInternal(WorkItemRemoveTagCommand request,
+        CancellationToken cancellationToken)
     {
         var entity = await _context.WorkItems.Include(w => w.Tags).Where(l => l.Id == request.WorkItemId)
             .SingleOrDefaultAsync(cancellationToken).ConfigureAwait(false);

@@ -17,12 +17,12 @@ public class WorkItemUpdateCommandAfterBehavior : MediatR.Pipeline.IRequestPostP
         _noticeService = noticeService;
     }
 
-    public async System.Threading.Tasks.Task Process(WorkItemUpdateCommand request, WorkItemModel response, System.Threading.CancellationToken cancellationToken)
+    public async Task Process(WorkItemUpdateCommand request, WorkItemModel response, CancellationToken cancellationToken)
     {
         var noticeMessage = string.Format(
-            NoticeHelper.NoticeTypeMessages[101],
+            NoticeHelper.NoticeTypeMessages[(int)NoticeType.WorkItemUpdate],
             request.Id);
 
-        await _noticeService.Create(101, noticeMessage, new System.Collections.Generic.List<string> { request.AssignedUserId }, cancellationToken);
+        await _noticeService.Create((int)NoticeType.WorkItemUpdate, noticeMessage, new List<string> { request.AssignedUserId }, cancellationToken);
     }
 }

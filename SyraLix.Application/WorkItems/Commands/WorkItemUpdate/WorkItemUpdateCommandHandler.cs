@@ -23,8 +23,8 @@ public sealed class WorkItemUpdateCommandHandler : IRequestHandler<WorkItemUpdat
         _dateTimeService = dateTimeService;
     }
 
-    public System.Threading.Tasks.Task<WorkItemModel> Handle(WorkItemUpdateCommand request,
-        System.Threading.CancellationToken cancellationToken)
+    public Task<WorkItemModel> Handle(WorkItemUpdateCommand request,
+        CancellationToken cancellationToken)
     {
         if (request is null)
         {
@@ -34,8 +34,8 @@ public sealed class WorkItemUpdateCommandHandler : IRequestHandler<WorkItemUpdat
         return HandleInternal(request, cancellationToken);
     }
 
-    private async System.Threading.Tasks.Task<WorkItemModel> HandleInternal(WorkItemUpdateCommand request,
-        System.Threading.CancellationToken cancellationToken)
+    private async Task<WorkItemModel> HandleInternal(WorkItemUpdateCommand request,
+        CancellationToken cancellationToken)
     {
         var entity = await _context.WorkItems.Where(l => l.Id == request.Id).SingleOrDefaultAsync(cancellationToken)
             .ConfigureAwait(false);
