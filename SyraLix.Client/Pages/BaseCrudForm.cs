@@ -1,4 +1,5 @@
 using System.Net.Http.Json;
+using Microsoft.AspNetCore.Components;
 using SyraLix.Shared.Models;
 
 namespace SyraLix.Client.Pages;
@@ -16,7 +17,7 @@ public abstract class BaseCrudForm<TModel, TCreateModel, TUpdateModel> : BaseFor
 
     protected abstract string controllerRoute { get; }
 
-    [Microsoft.AspNetCore.Components.Parameter] public string UpdateActionRoute { get; set; } = "Update";
+    [Parameter] public string UpdateActionRoute { get; set; } = "Update";
 
     protected abstract TCreateModel PrepareCreateModel(TModel model);
 

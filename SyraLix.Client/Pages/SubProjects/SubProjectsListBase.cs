@@ -1,4 +1,5 @@
 using Radzen;
+using SyraLix.Shared;
 using SyraLix.Shared.Models;
 using SyraLix.Shared.Models.Projects;
 using SyraLix.Shared.Models.SubProjects;
@@ -39,11 +40,11 @@ public class SubProjectsListBase : BaseListCrudPage<SubProjectModel,
         await base.OnInitializedAsync();
 
         CurrentUserId = await UserService.CurrentUserIdAsync();
-        var isAdmin = await UserService.IsInRoleAsync("Admin");
+        var isAdmin = await UserService.IsInRoleAsync(UserConstants.RoleNameAdmin);
 
         if (!isAdmin)
         {
-            isAdmin = await UserService.IsInRoleAsync("TimeSheetAdmin");
+            isAdmin = await UserService.IsInRoleAsync(UserConstants.RoleNameTimeSheetAdmin);
         }
 
         IsCurrentUserAdmin = isAdmin;

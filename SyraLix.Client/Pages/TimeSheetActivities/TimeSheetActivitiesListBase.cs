@@ -1,3 +1,4 @@
+using SyraLix.Shared;
 using SyraLix.Shared.Models;
 using SyraLix.Shared.Models.Activities;
 using Microsoft.AspNetCore.Authorization;
@@ -28,8 +29,8 @@ public class TimeSheetActivitiesListBase: BaseListCrudPage<ActivityModel,Activit
     {
         await base.OnInitializedAsync();
         CurrentUserId = await UserService.CurrentUserIdAsync();
-        IsCurrentUserAdmin = await UserService.IsInRoleAsync("Admin") ||
-            await UserService.IsInRoleAsync("TimeSheetAdmin");
+        IsCurrentUserAdmin = await UserService.IsInRoleAsync(UserConstants.RoleNameAdmin) ||
+            await UserService.IsInRoleAsync(UserConstants.RoleNameTimeSheetAdmin);
     }
 
     public string SubProjectsDefaultFilter =>

@@ -4,6 +4,7 @@ using SyraLix.Client.Services.Users;
 using SyraLix.Services.Shared.Projects;
 using SyraLix.Services.Shared.SubProjects;
 using SyraLix.Services.Shared.TimeSheetActivities;
+using SyraLix.Shared;
 using SyraLix.Shared.Models;
 using SyraLix.Shared.Models.TimeSheets;
 using Microsoft.AspNetCore.Components;
@@ -26,7 +27,7 @@ public class TimeSheetDownloadExcelPageBase : ComponentBase
 
     protected string CurrentUserId { get; set; }
     protected bool IsCurrentUserApprover { get; set; }
-    protected bool IsCurrentUserIsSimpleUser { get; set; }
+    protected bool IsCurrentUserSimpleUser { get; set; }
 
     protected IEnumerable<ProjectShortModel> Projects { get; set; }
     protected RadzenDropDown<IEnumerable<long>> ProjectsDropDown { get; set; }
@@ -36,10 +37,6 @@ public class TimeSheetDownloadExcelPageBase : ComponentBase
 
     protected IEnumerable<TimeSheetActivityShortModel> Activities { get; set; }
     protected RadzenDropDown<IEnumerable<long>> ActivitiesDropDown { get; set; }
-
-    public TimeSheetDownloadExcelPageBase()
-    {
-    }
 
     protected override async Task OnInitializedAsync()
     {
@@ -55,8 +52,8 @@ public class TimeSheetDownloadExcelPageBase : ComponentBase
         CurrentUserId = await UserService.CurrentUserIdAsync();
         await base.OnInitializedAsync();
 
-        IsCurrentUserApprover = await UserService.IsInRoleAsync("TimeSheetApprover");
-        IsCurrentUserIsSimpleUser = await UserService.IsInRoleAsync("TimeSheetUser");
+        IsCurrentUserApprover = await UserService.IsInRoleAsync(UserConstants.RoleNameTimeSheetApprover);
+        IsCurrentUserSimpleUser = await UserService.IsInRoleAsync(UserConstants.RoleNameTimeSheetUser);
 
         var projectFilter = IsCurrentUserApprover ? $"ApproverId eq '{CurrentUserId}'" : "";
         ApiResponseModel<ODataResponceModel<ProjectShortModel>> newResult = await ProjectService.GetItemsShortAsync(projectFilter);
@@ -68,7 +65,7 @@ public class TimeSheetDownloadExcelPageBase : ComponentBase
         if (model is null)
             return;
 
-        if (IsCurrentUserIsSimpleUser)
+        if (IsCurrentUserSimpleUser)
             model.UserIds = new List<string>() { CurrentUserId };
         else
             model.UserIds = SelectedUsers;

@@ -84,7 +84,7 @@ namespace SyraLix.Client.Pages.TimeSheets
                 __builder2.CloseComponent();
                 __builder2.CloseElement();
                 __builder2.CloseElement();
-                if (!IsCurrentUserIsSimpleUser)
+                if (!IsCurrentUserSimpleUser)
                 {
                     __builder2.OpenElement(55, "div");
                     __builder2.AddAttribute(56, "class", "row justify-content-md-center");

@@ -1,6 +1,7 @@
 using Microsoft.AspNetCore.Components;
 using Radzen;
 using Radzen.Blazor;
+using SyraLix.Shared;
 using SyraLix.Shared.Models;
 using SyraLix.Client.Services.Users;
 using SyraLix.Services.Shared.TimeSheets;
@@ -34,7 +35,7 @@ namespace SyraLix.Client.Pages.TimeSheets
         private bool IsCurrentUserApprover { get; set; }
         private bool IsCurrentUserTsAdmin { get; set; }
         private bool IsCurrentUserAdmin { get; set; }
-        protected bool IsCurrentUserIsSimpleUser { get; set; }
+        protected bool IsCurrentUserSimpleUser { get; set; }
 
         private const string GetAnalitics = "Просмотр аналитики";
         private const string MustSelectProject = "Необходимо выбрать проект";
@@ -49,10 +50,10 @@ namespace SyraLix.Client.Pages.TimeSheets
 
             CurrentUserId = await UserService.CurrentUserIdAsync();
 
-            IsCurrentUserApprover = await UserService.IsInRoleAsync("TimeSheetApprover");
-            IsCurrentUserTsAdmin = await UserService.IsInRoleAsync("TimeSheetAdmin");
-            IsCurrentUserAdmin = await UserService.IsInRoleAsync("Admin");
-            IsCurrentUserIsSimpleUser = await UserService.IsInRoleAsync("TimeSheetUser");
+            IsCurrentUserApprover = await UserService.IsInRoleAsync(UserConstants.RoleNameTimeSheetApprover);
+            IsCurrentUserTsAdmin = await UserService.IsInRoleAsync(UserConstants.RoleNameTimeSheetAdmin);
+            IsCurrentUserAdmin = await UserService.IsInRoleAsync(UserConstants.RoleNameAdmin);
+            IsCurrentUserSimpleUser = await UserService.IsInRoleAsync(UserConstants.RoleNameTimeSheetUser);
 
             await base.OnInitializedAsync();
 
@@ -114,7 +115,7 @@ namespace SyraLix.Client.Pages.TimeSheets
                 return;
             }
 
-            if (IsCurrentUserIsSimpleUser)
+            if (IsCurrentUserSimpleUser)
                 UserIds = [CurrentUserId];
 
             ApiResponseModel<List<TimeSheetsHoursByActivityModel>> result = await TimeSheetsAnaliticsService.GetHoursByActivityAsync(

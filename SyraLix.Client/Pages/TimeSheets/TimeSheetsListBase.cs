@@ -1,7 +1,9 @@
+using Extensions;
 using SyraLix.Client.Pages.Components;
 using SyraLix.Client.Services.Notifications;
 using SyraLix.Client.Services.TimeSheets;
 using SyraLix.Client.Services.Users;
+using SyraLix.Shared.Models;
 using SyraLix.Shared.Models.TimeSheets;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
@@ -42,7 +44,7 @@ public partial class TimeSheetsListBase : ComponentBase
     // Список внешних задач для автозаполнения
     protected List<ExternalTaskModel>   ExternalTasks = new();
     
-    protected readonly List<SyraLix.Shared.Models.EnumItemModel> Statuses = global::Extensions.AppEnumExtensions.GetDictionaryWithAttributeDescription<SyraLix.Shared.Models.TimeSheetStatus>().Select(kv => new SyraLix.Shared.Models.EnumItemModel
+    protected readonly List<EnumItemModel> Statuses = AppEnumExtensions.GetDictionaryWithAttributeDescription<TimeSheetStatus>().Select(kv => new EnumItemModel
     {
         Id = kv.Key,
         Name = kv.Value
@@ -96,7 +98,7 @@ public partial class TimeSheetsListBase : ComponentBase
     
     protected bool CanUpdateAndDeleteTimeSheet(TimeSheetModel model)
     {
-        return model.AuthorId == CurrentUserId && model.Status == (int) SyraLix.Shared.Models.TimeSheetStatus.Draft;
+        return model.AuthorId == CurrentUserId && model.Status == (int)TimeSheetStatus.Draft;
     }
     
     protected bool CanCopyTimeSheet(TimeSheetModel model)

@@ -1,3 +1,4 @@
+using SyraLix.Shared;
 using SyraLix.Client.Services.Notifications;
 using SyraLix.Client.Services.Users;
 using SyraLix.Services.Shared.Roles;
@@ -52,7 +53,7 @@ namespace SyraLix.Client.Pages.Users
             var cashFlowEnabled = await FeatureManager.IsEnabledAsync(nameof(FeatureFlags.CashFlow));
 
             AllRoles = cashFlowEnabled ? rolesResponse.EntityResult?.Data
-                : rolesResponse.EntityResult?.Data.Where(role => role.Name != "FinanceManager");
+                : rolesResponse.EntityResult?.Data.Where(role => role.Name != UserConstants.RoleNameFinanceManager);
         }
 
         protected async Task Submit(UserModel model)

@@ -22,7 +22,7 @@ public sealed class TimeSheetWasmService(HttpClient httpClient, IJSRuntime jsRun
     public async Task DownloadTimeSheetsAsync(TimeSheetGetExcelQuery model) 
     {
         string getExcelActionFullUrl = $"{_httpClient.BaseAddress}TimeSheets/GetExcel";
-        string fileName = "TimeSheets.xlsx";
+        string fileName = TimeSheetGetExcelQuery.ExcelFileName;
         
         await _jsRuntime.InvokeVoidAsync("triggerFileDownloadPost", fileName, getExcelActionFullUrl, model).ConfigureAwait(false);
     }
@@ -71,7 +71,7 @@ public sealed class TimeSheetWasmService(HttpClient httpClient, IJSRuntime jsRun
             result.ResultInfo = new ApiResponseInfoModel
             {
                 Title = "Импорт ТШ",
-                Message = $"{"Ошибка импорта ТШ"} {ex}"
+                Message = $"Ошибка импорта ТШ {ex}"
             };
         }
 

@@ -25,7 +25,7 @@ internal sealed class UserWasmService : UserService, IUserWasmService
             .GetAuthenticationStateAsync()
             .ConfigureAwait(false);
 
-        System.Collections.Generic.IEnumerable<Claim>? claims =
+        IEnumerable<Claim>? claims =
             (authState.User.Identity as ClaimsIdentity)?.Claims;
 
         return claims?.Where(c => c.Type == ClaimTypes.NameIdentifier)
