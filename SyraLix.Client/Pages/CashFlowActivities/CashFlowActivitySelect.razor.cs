@@ -13,11 +13,11 @@ public class CashFlowActivitySelect : CashFlowActivitySelectBase
         __builder1.AddComponentParameter(1, "Value", __value);
         var __value2 = @LoadData;
         __builder1.AddComponentParameter(2, "LoadData", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Radzen.LoadDataArgs>(this, __value2));
-        __builder1.AddComponentParameter(3, "AllowFiltering", (object)(Boolean)(true));
-        __builder1.AddComponentParameter(4, "AllowClear", (object)(Boolean)(true));
-        __builder1.AddComponentParameter(5, "PageSize", (object)(Int32)(20));
-        __builder1.AddComponentParameter(6, "Data", (object)(global::System.Collections.IEnumerable)@Objects);
-        __builder1.AddComponentParameter(7, "Count", (object)(Int32)(ObjectsCount));
+        __builder1.AddComponentParameter(3, "AllowFiltering", (Boolean)(true));
+        __builder1.AddComponentParameter(4, "AllowClear", (Boolean)(true));
+        __builder1.AddComponentParameter(5, "PageSize", (Int32)(20));
+        __builder1.AddComponentParameter(6, "Data", (global::System.Collections.IEnumerable)@Objects);
+        __builder1.AddComponentParameter(7, "Count", (Int32)(ObjectsCount));
         __builder1.AddComponentParameter(8, "TextProperty", "Name");
         __builder1.AddComponentParameter(9, "Name", "Name");
         __builder1.AddComponentParameter(10, "ValueProperty", "Id");

@@ -9,16 +9,16 @@ public class ProfitAndLossStatementLines : ProfitAndLossStatementLinesBase
     protected override void BuildRenderTree(global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<global::Radzen.Blazor.RadzenDataList<global::SyraLix.Shared.Models.CashFlowItems.CashFlowItemsProfitAndLossStatementLineData>>(0);
-        __builder.AddComponentParameter(1, "PageSizeText", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("записей на странице"));
-        __builder.AddComponentParameter(2, "AllowPaging", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-        __builder.AddComponentParameter(3, "IsLoading", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(IsLoading));
-        __builder.AddComponentParameter(4, "LoadData", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<LoadDataArgs>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Radzen.LoadDataArgs>((object)this, LoadData)));
-        __builder.AddComponentParameter(5, "Data", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.Generic.IEnumerable<global::SyraLix.Shared.Models.CashFlowItems.CashFlowItemsProfitAndLossStatementLineData>>(Objects));
-        __builder.AddComponentParameter(6, "Count", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(ObjectsCount));
-        __builder.AddComponentParameter(7, "PageSizeOptions", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.Generic.IEnumerable<int>>(ClientPagesConstants.DataGridPageSizeOptions));
-        __builder.AddComponentParameter(8, "PageSize", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(20));
-        __builder.AddComponentParameter(9, "PagerHorizontalAlign", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Radzen.HorizontalAlign>(global::Radzen.HorizontalAlign.Left));
-        __builder.AddComponentParameter(10, "ShowPagingSummary", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+        __builder.AddComponentParameter(1, "PageSizeText", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("записей на странице"));
+        __builder.AddComponentParameter(2, "AllowPaging", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+        __builder.AddComponentParameter(3, "IsLoading", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(IsLoading));
+        __builder.AddComponentParameter(4, "LoadData", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<LoadDataArgs>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Radzen.LoadDataArgs>((object)this, LoadData)));
+        __builder.AddComponentParameter(5, "Data", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.Generic.IEnumerable<global::SyraLix.Shared.Models.CashFlowItems.CashFlowItemsProfitAndLossStatementLineData>>(Objects));
+        __builder.AddComponentParameter(6, "Count", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(ObjectsCount));
+        __builder.AddComponentParameter(7, "PageSizeOptions", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.Generic.IEnumerable<int>>(ClientPagesConstants.DataGridPageSizeOptions));
+        __builder.AddComponentParameter(8, "PageSize", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(20));
+        __builder.AddComponentParameter(9, "PagerHorizontalAlign", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Radzen.HorizontalAlign>(global::Radzen.HorizontalAlign.Left));
+        __builder.AddComponentParameter(10, "ShowPagingSummary", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
         __builder.AddAttribute(11, "Template", (global::Microsoft.AspNetCore.Components.RenderFragment<CashFlowItemsProfitAndLossStatementLineData>)((item) => (__builder2) => {
             __builder2.OpenComponent<global::Radzen.Blazor.RadzenRow>(12);
             __builder2.AddComponentParameter(13, "class", "rz-text-align-center rz-border-info-light");

@@ -85,7 +85,7 @@ namespace SyraLix.Client.Pages.CashFlowItems
             if (response.IsSuccessStatus)
             {
                 Objects = response.EntityResult!.Data!;
-                ObjectsCount = response.EntityResult!.Count!;
+                ObjectsCount = response.EntityResult!.Count;
             }
             else
             {
@@ -114,7 +114,7 @@ namespace SyraLix.Client.Pages.CashFlowItems
             if (response.IsSuccessStatus)
             {
                 Objects = response.EntityResult!.Data!;
-                ObjectsCount = response.EntityResult!.Count!;
+                ObjectsCount = response.EntityResult!.Count;
             }
             else
             {
@@ -143,7 +143,7 @@ namespace SyraLix.Client.Pages.CashFlowItems
             if (response.IsSuccessStatus)
             {
                 Objects = response.EntityResult!.Data!;
-                ObjectsCount = response.EntityResult!.Count!;
+                ObjectsCount = response.EntityResult!.Count;
             }
             else
             {

@@ -12,11 +12,11 @@ public class MainFormItemBase : ComponentBase
     [Parameter]
     public EventCallback<long> OnDeleteButtonClicked { get; set; }
     protected string CardBorder = string.Empty;
-    private const string BorderBorderDark = "rz-shadow-6";
+    private const string BorderDark = "rz-shadow-6";
 
     protected void CardMouseOver()
     {
-        CardBorder = BorderBorderDark;
+        CardBorder = BorderDark;
     }
 
     protected void CardMouseOut()

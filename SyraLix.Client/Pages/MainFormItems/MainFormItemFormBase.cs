@@ -81,15 +81,15 @@ public class MainFormItemFormBase : ComponentBase
             Order = Model.Order
         };
 
-        var creationResponse = await LinkService.UpdateAsync(command).ConfigureAwait(false);
-        if (creationResponse.IsSuccessStatus)
+        var updateResponse = await LinkService.UpdateAsync(command).ConfigureAwait(false);
+        if (updateResponse.IsSuccessStatus)
         {
-            NotificationService.SendSuccess(creationResponse.ResultInfo.Title, creationResponse.ResultInfo.Message);
+            NotificationService.SendSuccess(updateResponse.ResultInfo.Title, updateResponse.ResultInfo.Message);
             DlgService.Close(true);
         }
         else
         {
-            NotificationService.SendError(creationResponse.ResultInfo.Title, creationResponse.ResultInfo.Message);
+            NotificationService.SendError(updateResponse.ResultInfo.Title, updateResponse.ResultInfo.Message);
         }
     }
 }

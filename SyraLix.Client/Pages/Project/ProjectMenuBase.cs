@@ -54,8 +54,8 @@ namespace SyraLix.Client.Pages.Project
         /// </summary>
         private async Task LoadProjectAsync()
         {
-            var arr = NavManager.ToBaseRelativePath(NavManager.Uri).Split('/', '?', '#');
-            if (arr.Length < 2 || arr[0] != "project" || !long.TryParse(arr[1], out var projectId) || projectId == ProjectId)
+            var pathSegments = NavManager.ToBaseRelativePath(NavManager.Uri).Split('/', '?', '#');
+            if (pathSegments.Length < 2 || pathSegments[0] != "project" || !long.TryParse(pathSegments[1], out var projectId) || projectId == ProjectId)
             {
                 return;
             }

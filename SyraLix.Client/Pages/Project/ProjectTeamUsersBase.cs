@@ -13,7 +13,7 @@ namespace SyraLix.Client.Pages.Project
 {
     public class ProjectTeamUsersBase : ComponentBase
     {
-        private const string SaveTimeNotificationTitle = "Сохранение команды";
+        private const string SaveTeamNotificationTitle = "Сохранение команды";
         private const string UserSaveUnknownError = "Необходимо заполнить пользователя";
 
         [Inject] private IProjectTeamService _projectTeamService { get; set; } = null!;
@@ -43,10 +43,10 @@ namespace SyraLix.Client.Pages.Project
 
         protected async Task InsertRow()
         {
-            var orgId = Users!.First().ProjectTeamId;
+            var projectTeamId = Users!.First().ProjectTeamId;
             ObjectToInsert = new ProjectTeamUserModel()
             {
-                ProjectTeamId = orgId
+                ProjectTeamId = projectTeamId
             };
             await Grid.InsertRow(ObjectToInsert);
             Count++;
@@ -78,7 +78,7 @@ namespace SyraLix.Client.Pages.Project
         {
             if (string.IsNullOrWhiteSpace(model.UserId))
             {
-                _notificationService.SendWarning(SaveTimeNotificationTitle, UserSaveUnknownError, 4000);
+                _notificationService.SendWarning(SaveTeamNotificationTitle, UserSaveUnknownError, 4000);
                 return;
             }
 

@@ -30,7 +30,7 @@ public class TimeSheetsProjectCapacityDiagram : TimeSheetsProjectCapacityDiagram
 Data
 , 12, "SubProjectName", 13, "Часы ТШ", 14, Radzen.Blazor.LineType.Dashed, 15, "TimeSheetsCount", 16, (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder3) => {
                     __builder3.OpenComponent<Radzen.Blazor.RadzenSeriesDataLabels>(17);
-                    __builder3.AddComponentParameter(18, "Visible", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+                    __builder3.AddComponentParameter(18, "Visible", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
                     __builder3.CloseComponent();
                 }
                 ));
@@ -39,18 +39,18 @@ Data
 Data
 , 22, "SubProjectName", 23, "Часы ёмкости", 24, "CapacityCount", 25, (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder3) => {
                     __builder3.OpenComponent<Radzen.Blazor.RadzenSeriesDataLabels>(26);
-                    __builder3.AddComponentParameter(27, "Visible", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+                    __builder3.AddComponentParameter(27, "Visible", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
                     __builder3.CloseComponent();
                 }
                 ));
                 __builder2.AddMarkupContent(28, "\r\n                    ");
                 __builder2.OpenComponent<Radzen.Blazor.RadzenColumnOptions>(29);
-                __builder2.AddComponentParameter(30, "Radius", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<double>(5.0));
-                __builder2.AddComponentParameter(31, "Width", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<double>>(40));
+                __builder2.AddComponentParameter(30, "Radius", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<double>(5.0));
+                __builder2.AddComponentParameter(31, "Width", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Nullable<double>>(40));
                 __builder2.CloseComponent();
                 __builder2.AddMarkupContent(32, "\r\n                    ");
                 __builder2.OpenComponent<Radzen.Blazor.RadzenCategoryAxis>(33);
-                __builder2.AddComponentParameter(34, "Padding", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<double>(20.0));
+                __builder2.AddComponentParameter(34, "Padding", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<double>(20.0));
                 __builder2.CloseComponent();
             }
             ));

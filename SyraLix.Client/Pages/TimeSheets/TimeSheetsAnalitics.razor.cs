@@ -14,9 +14,9 @@ namespace SyraLix.Client.Pages.TimeSheets
         protected override void BuildRenderTree(global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
         {
             __builder.OpenComponent<global::Radzen.Blazor.RadzenPanel>(0);
-            __builder.AddComponentParameter(1, "AllowCollapse", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(false));
-            __builder.AddComponentParameter(2, "Collapsed", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(false));
-            __builder.AddComponentParameter(3, "Style", (object)"width: 100%; margin: 40px auto;");
+            __builder.AddComponentParameter(1, "AllowCollapse", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(false));
+            __builder.AddComponentParameter(2, "Collapsed", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(false));
+            __builder.AddComponentParameter(3, "Style", "width: 100%; margin: 40px auto;");
             __builder.AddAttribute(4, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
             {
                 __builder2.OpenElement(5, "div");
@@ -28,26 +28,26 @@ namespace SyraLix.Client.Pages.TimeSheets
                 __builder2.OpenElement(11, "div");
                 __builder2.AddAttribute(12, "class", "col-md-6");
                 __builder2.OpenComponent<global::SyraLix.Client.Pages.Components.DictionaryDropDownDataGrid>(13);
-                __builder2.AddComponentParameter(14, "EntityName", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("Проект"));
-                __builder2.AddComponentParameter(15, "ObjectODataServiceRoute", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("ProjectsOdata"));
-                __builder2.AddComponentParameter(16, "SelectedObjectIdChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<long?>>(
+                __builder2.AddComponentParameter(14, "EntityName", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("Проект"));
+                __builder2.AddComponentParameter(15, "ObjectODataServiceRoute", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("ProjectsOdata"));
+                __builder2.AddComponentParameter(16, "SelectedObjectIdChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<long?>>(
                     Microsoft.AspNetCore.Components.EventCallback.Factory.Create<long?>(this, async (long? args) => await OnChangeProject(args))));
-                __builder2.AddComponentParameter(17, "SelectedObjectId", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<long?>(SelectedProjectId));
-                __builder2.AddComponentParameter(18, "DefaultFilter", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(ProjectsDefaultFilter()));
+                __builder2.AddComponentParameter(17, "SelectedObjectId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<long?>(SelectedProjectId));
+                __builder2.AddComponentParameter(18, "DefaultFilter", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(ProjectsDefaultFilter()));
                 __builder2.CloseComponent();
                 __builder2.CloseElement();
                 __builder2.AddMarkupContent(19, "\r\n                    ");
                 __builder2.OpenElement(20, "div");
                 __builder2.AddAttribute(21, "class", "col-md-6");
                 __builder2.OpenComponent<global::Radzen.Blazor.RadzenDatePicker<global::System.DateTime>>(22);
-                __builder2.AddComponentParameter(23, "Placeholder", (object)"Начало периода");
-                __builder2.AddComponentParameter(24, "DateFormat", (object)"dd.MM.yyyy");
-                __builder2.AddComponentParameter(25, "Style", (object)"width: 100%;");
-                __builder2.AddComponentParameter(26, "Name", (object)"StartDate");
-                __builder2.AddComponentParameter(27, "Change", (object)Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.DateTime?>(this, async (System.DateTime? args) => await FilterChanged()));
-                __builder2.AddComponentParameter(28, "Value", (object)StartDate);
-                __builder2.AddComponentParameter(29, "ValueChanged", (object)Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.DateTime>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => StartDate = __value, StartDate)));
-                __builder2.AddComponentParameter(30, "ValueExpression", (object)(global::System.Linq.Expressions.Expression<global::System.Func<global::System.DateTime>>)(() => StartDate));
+                __builder2.AddComponentParameter(23, "Placeholder", "Начало периода");
+                __builder2.AddComponentParameter(24, "DateFormat", "dd.MM.yyyy");
+                __builder2.AddComponentParameter(25, "Style", "width: 100%;");
+                __builder2.AddComponentParameter(26, "Name", "StartDate");
+                __builder2.AddComponentParameter(27, "Change", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.DateTime?>(this, async (System.DateTime? args) => await FilterChanged()));
+                __builder2.AddComponentParameter(28, "Value", StartDate);
+                __builder2.AddComponentParameter(29, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.DateTime>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => StartDate = __value, StartDate)));
+                __builder2.AddComponentParameter(30, "ValueExpression", (global::System.Linq.Expressions.Expression<global::System.Func<global::System.DateTime>>)(() => StartDate));
                 __builder2.CloseComponent();
                 __builder2.CloseElement();
                 __builder2.CloseElement();
@@ -57,12 +57,12 @@ namespace SyraLix.Client.Pages.TimeSheets
                 __builder2.OpenElement(34, "div");
                 __builder2.AddAttribute(35, "class", "col-md-6");
                 __builder2.OpenComponent<global::SyraLix.Client.Pages.Components.DictionaryDropDownDataGrid>(36);
-                __builder2.AddComponentParameter(37, "EntityName", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("Этап проекта"));
-                __builder2.AddComponentParameter(38, "ObjectODataServiceRoute", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("SubProjectsOdata"));
-                __builder2.AddComponentParameter(39, "SelectedObjectIdChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<long?>>(
+                __builder2.AddComponentParameter(37, "EntityName", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("Этап проекта"));
+                __builder2.AddComponentParameter(38, "ObjectODataServiceRoute", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>("SubProjectsOdata"));
+                __builder2.AddComponentParameter(39, "SelectedObjectIdChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<long?>>(
                     Microsoft.AspNetCore.Components.EventCallback.Factory.Create<long?>(this, async (long? args) => await OnChangeSubProject(args))));
-                __builder2.AddComponentParameter(40, "SelectedObjectId", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<long?>(SelectedSubProjectId));
-                __builder2.AddComponentParameter(41, "DefaultFilter", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(SubProjectsDefaultFilter()));
+                __builder2.AddComponentParameter(40, "SelectedObjectId", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<long?>(SelectedSubProjectId));
+                __builder2.AddComponentParameter(41, "DefaultFilter", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(SubProjectsDefaultFilter()));
                 __builder2.AddComponentReferenceCapture(42, (__value) => {
                     SubProjectsGrid = (global::SyraLix.Client.Pages.Components.DictionaryDropDownDataGrid)__value;
                 }
@@ -73,14 +73,14 @@ namespace SyraLix.Client.Pages.TimeSheets
                 __builder2.OpenElement(44, "div");
                 __builder2.AddAttribute(45, "class", "col-md-6");
                 __builder2.OpenComponent<global::Radzen.Blazor.RadzenDatePicker<global::System.DateTime>>(46);
-                __builder2.AddComponentParameter(47, "Placeholder", (object)"Конец периода");
-                __builder2.AddComponentParameter(48, "DateFormat", (object)"dd.MM.yyyy");
-                __builder2.AddComponentParameter(49, "Style", (object)"width: 100%;");
-                __builder2.AddComponentParameter(50, "Name", (object)"EndDate");
-                __builder2.AddComponentParameter(51, "Change", (object)Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.DateTime?>(this, async (System.DateTime? args) => await FilterChanged()));
-                __builder2.AddComponentParameter(52, "Value", (object)EndDate);
-                __builder2.AddComponentParameter(53, "ValueChanged", (object)Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.DateTime>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => EndDate = __value, EndDate)));
-                __builder2.AddComponentParameter(54, "ValueExpression", (object)(global::System.Linq.Expressions.Expression<global::System.Func<global::System.DateTime>>)(() => EndDate));
+                __builder2.AddComponentParameter(47, "Placeholder", "Конец периода");
+                __builder2.AddComponentParameter(48, "DateFormat", "dd.MM.yyyy");
+                __builder2.AddComponentParameter(49, "Style", "width: 100%;");
+                __builder2.AddComponentParameter(50, "Name", "EndDate");
+                __builder2.AddComponentParameter(51, "Change", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<System.DateTime?>(this, async (System.DateTime? args) => await FilterChanged()));
+                __builder2.AddComponentParameter(52, "Value", EndDate);
+                __builder2.AddComponentParameter(53, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.DateTime>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => EndDate = __value, EndDate)));
+                __builder2.AddComponentParameter(54, "ValueExpression", (global::System.Linq.Expressions.Expression<global::System.Func<global::System.DateTime>>)(() => EndDate));
                 __builder2.CloseComponent();
                 __builder2.CloseElement();
                 __builder2.CloseElement();
@@ -91,19 +91,19 @@ namespace SyraLix.Client.Pages.TimeSheets
                     __builder2.OpenElement(57, "div");
                     __builder2.AddAttribute(58, "class", "col-md-auto");
                     __builder2.OpenComponent<global::Radzen.Blazor.RadzenDropDown<global::System.Collections.Generic.IEnumerable<string>>>(59);
-                    __builder2.AddComponentParameter(60, "AllowClear", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-                    __builder2.AddComponentParameter(61, "AllowFiltering", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
-                    __builder2.AddComponentParameter(62, "FilterCaseSensitivity", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Radzen.FilterCaseSensitivity>(global::Radzen.FilterCaseSensitivity.CaseInsensitive));
-                    __builder2.AddComponentParameter(63, "Multiple", (object)true);
-                    __builder2.AddComponentParameter(64, "Placeholder", (object)"Пользователи...");
-                    __builder2.AddComponentParameter(65, "Data", (object)Users);
-                    __builder2.AddComponentParameter(66, "TextProperty", (object)"Name");
-                    __builder2.AddComponentParameter(67, "ValueProperty", (object)"Id");
-                    __builder2.AddComponentParameter(68, "Class", (object)"w-200");
-                    __builder2.AddComponentParameter(69, "Change", (object)Microsoft.AspNetCore.Components.EventCallback.Factory.Create<object>(this, async (object args) => await OnChangeUser(args)));
-                    __builder2.AddComponentParameter(70, "Value", (object)UserIds);
-                    __builder2.AddComponentParameter(71, "ValueChanged", (object)Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.Collections.Generic.IEnumerable<string>>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => UserIds = __value, UserIds)));
-                    __builder2.AddComponentParameter(72, "ValueExpression", (object)(global::System.Linq.Expressions.Expression<global::System.Func<global::System.Collections.Generic.IEnumerable<string>>>)(() => UserIds));
+                    __builder2.AddComponentParameter(60, "AllowClear", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+                    __builder2.AddComponentParameter(61, "AllowFiltering", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
+                    __builder2.AddComponentParameter(62, "FilterCaseSensitivity", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Radzen.FilterCaseSensitivity>(global::Radzen.FilterCaseSensitivity.CaseInsensitive));
+                    __builder2.AddComponentParameter(63, "Multiple", true);
+                    __builder2.AddComponentParameter(64, "Placeholder", "Пользователи...");
+                    __builder2.AddComponentParameter(65, "Data", Users);
+                    __builder2.AddComponentParameter(66, "TextProperty", "Name");
+                    __builder2.AddComponentParameter(67, "ValueProperty", "Id");
+                    __builder2.AddComponentParameter(68, "Class", "w-200");
+                    __builder2.AddComponentParameter(69, "Change", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<object>(this, async (object args) => await OnChangeUser(args)));
+                    __builder2.AddComponentParameter(70, "Value", UserIds);
+                    __builder2.AddComponentParameter(71, "ValueChanged", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::System.Collections.Generic.IEnumerable<string>>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => UserIds = __value, UserIds)));
+                    __builder2.AddComponentParameter(72, "ValueExpression", (global::System.Linq.Expressions.Expression<global::System.Func<global::System.Collections.Generic.IEnumerable<string>>>)(() => UserIds));
                     __builder2.CloseComponent();
                     __builder2.CloseElement();
                     __builder2.CloseElement();
@@ -118,10 +118,10 @@ namespace SyraLix.Client.Pages.TimeSheets
                 __builder2.AddAttribute(80, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) =>
                 {
                     __builder3.OpenComponent<global::Radzen.Blazor.RadzenDonutSeries<global::SyraLix.Shared.Models.TimeSheets.TimeSheetsHoursByActivityModel>>(81);
-                    __builder3.AddComponentParameter(82, "Data", (object)HoursByActivity);
-                    __builder3.AddComponentParameter(83, "CategoryProperty", (object)"ActivityName");
-                    __builder3.AddComponentParameter(84, "ValueProperty", (object)"TotalHours");
-                    __builder3.AddComponentParameter(85, "TitleTemplate", (object)(Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
+                    __builder3.AddComponentParameter(82, "Data", HoursByActivity);
+                    __builder3.AddComponentParameter(83, "CategoryProperty", "ActivityName");
+                    __builder3.AddComponentParameter(84, "ValueProperty", "TotalHours");
+                    __builder3.AddComponentParameter(85, "TitleTemplate", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
                         __builder4.AddMarkupContent(86, "<div class=\"rz-donut-content\"><div>Часы</div>\r\n                                            <div>по активности</div></div>");
                     }
                     ));

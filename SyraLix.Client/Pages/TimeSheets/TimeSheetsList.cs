@@ -214,7 +214,7 @@ namespace SyraLix.Client.Pages.TimeSheets
                 columnsBuilder.AddComponentParameter(136, "Title", "Статус");
                 columnsBuilder.AddComponentParameter(137, "Width", "120px");
                 columnsBuilder.AddComponentParameter(138, "TextAlign", TextAlign.Center);
-                columnsBuilder.AddComponentParameter(139, "FilterValue", (object)SelectedFilterStatus);
+                columnsBuilder.AddComponentParameter(139, "FilterValue", SelectedFilterStatus);
                 columnsBuilder.AddComponentParameter(140, "FilterOperator", FilterOperator.Equals);
                 columnsBuilder.AddComponentParameter(141, "LogicalFilterOperator", LogicalFilterOperator.Or);
                 columnsBuilder.AddAttribute(142, "Template", (RenderFragment<TimeSheetModel>)(model => cellBuilder =>
@@ -244,7 +244,7 @@ namespace SyraLix.Client.Pages.TimeSheets
                     cellBuilder.AddComponentParameter(155, "ValueProperty", "Id");
                     cellBuilder.AddComponentParameter(156, "Data", Statuses);
                     cellBuilder.AddComponentParameter(157, "AllowClear", true);
-                    cellBuilder.AddComponentParameter(158, "Value", (object)SelectedFilterStatus);
+                    cellBuilder.AddComponentParameter(158, "Value", SelectedFilterStatus);
                     cellBuilder.AddComponentParameter(159, "ValueChanged", EventCallback.Factory.Create<int?>(this, value => SelectedFilterStatus = value));
                     cellBuilder.AddComponentParameter(160, "ValueExpression", (Expression<Func<int?>>)(() => SelectedFilterStatus));
                     cellBuilder.CloseComponent();
@@ -279,7 +279,7 @@ namespace SyraLix.Client.Pages.TimeSheets
                     cellBuilder.AddComponentParameter(178, "FilterOperator", StringFilterOperator.StartsWith);
                     cellBuilder.AddComponentParameter(179, "FilterDelay", 1000);
                     cellBuilder.AddComponentParameter(180, "FilterCaseSensitivity", FilterCaseSensitivity.CaseInsensitive);
-                    cellBuilder.AddComponentParameter(181, "Value", (object)model.Description);
+                    cellBuilder.AddComponentParameter(181, "Value", model.Description);
                     cellBuilder.AddComponentParameter(182, "Multiline", true);
                     cellBuilder.AddComponentParameter(183, "Data", ExternalTasks);
                     cellBuilder.AddComponentParameter(184, "TextProperty", "TaskId");

@@ -61,7 +61,7 @@ namespace SyraLix.Client.Pages.Users
             if (model == null)
                 return;
 
-            UserEditModel userCreateModel = new UserEditModel()
+            UserEditModel userEditModel = new UserEditModel()
             {
                 Id = model.Id,
                 LastName = model.LastName,
@@ -72,7 +72,7 @@ namespace SyraLix.Client.Pages.Users
                 Roles = SelectedRoles.ToList()
             };
 
-            var response = await _userService.UpdateAsync(userCreateModel);
+            var response = await _userService.UpdateAsync(userEditModel);
 
             if (response.IsSuccessStatus)
             {
