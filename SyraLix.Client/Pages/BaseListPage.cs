@@ -87,7 +87,7 @@ namespace SyraLix.Client.Pages
         {
             IsLoading = true;
 
-            var apiResponseResult = await GetItemsAsync(args.Skip.GetValueOrDefault(), args.Top.GetValueOrDefault(20), args.Filter, args.OrderBy);
+            var apiResponseResult = await GetItemsAsync(args.Skip.GetValueOrDefault(), args.Top.GetValueOrDefault(ClientPagesConstants.DataGridTop), args.Filter, args.OrderBy);
 
             if (apiResponseResult.IsSuccessStatus)
             {

@@ -38,7 +38,7 @@ public class CashFlowActivitySelectBase : ComponentBase
             $"{nameof(CashFlowActivityModel.Name)},\r\n" +
             $"{nameof(CashFlowActivityModel.IsIncome)}\r\n" +
             $"&$skip={args.Skip.GetValueOrDefault()}\r\n" +
-            $"&$top={args.Top.GetValueOrDefault(20)}");
+            $"&$top={args.Top.GetValueOrDefault(ClientPagesConstants.DataGridTop)}");
 
         if (!string.IsNullOrWhiteSpace(args.Filter))
         {

@@ -77,7 +77,7 @@ namespace SyraLix.Client.Pages.CashFlowItems
                 OrganizationIds = Organizations,
                 IsIncome = IsIncome,
                 Skip = args.Skip ?? 0,
-                Top = args.Top ?? 20,
+                Top = args.Top ?? ClientPagesConstants.DataGridTop,
             };
 
             var response = await CashFlowItemService.GetProfitAndLossStatementActivitiesDataAsync(request).ConfigureAwait(false);
@@ -106,7 +106,7 @@ namespace SyraLix.Client.Pages.CashFlowItems
                 OrganizationIds = Organizations,
                 IsIncome = IsIncome,
                 Skip = args.Skip ?? 0,
-                Top = args.Top ?? 20,
+                Top = args.Top ?? ClientPagesConstants.DataGridTop,
             };
 
             var response = await CashFlowItemService.GetProfitAndLossStatementProjectsDataAsync(request).ConfigureAwait(false);

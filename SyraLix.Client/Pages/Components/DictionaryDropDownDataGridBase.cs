@@ -44,7 +44,7 @@ namespace SyraLix.Client.Pages.Components
             var filterString = new StringBuilder($"odata/{ObjectODataServiceRoute}?\r\n" +
                 $"$count=true\r\n" +
                 $"&$select=\r\n{nameof(DictionaryItemModel.Id)},\r\n{nameof(DictionaryItemModel.Name)}\r\n" +
-                $"&$skip={args.Skip.GetValueOrDefault()}\r\n&$top={args.Top.GetValueOrDefault(20)}");
+                $"&$skip={args.Skip.GetValueOrDefault()}\r\n&$top={args.Top.GetValueOrDefault(ClientPagesConstants.DataGridTop)}");
 
             if (!string.IsNullOrWhiteSpace(args.Filter))
             {

@@ -42,7 +42,7 @@ namespace SyraLix.Client.Pages.Components
 
             var filterString = new StringBuilder($"odata/{ObjectODataServiceRoute}?$count=true" +
                 $"&$select={nameof(UserInfoModel.Id)},{nameof(UserInfoModel.LastName)},{nameof(UserInfoModel.FirstName)},{nameof(UserInfoModel.MidName)}" +
-                $"&$skip={args.Skip.GetValueOrDefault()}&$top={args.Top.GetValueOrDefault(20)}");
+                $"&$skip={args.Skip.GetValueOrDefault()}&$top={args.Top.GetValueOrDefault(ClientPagesConstants.DataGridTop)}");
 
             if (!string.IsNullOrWhiteSpace(args.Filter))
             {

@@ -211,7 +211,7 @@ public partial class TimeSheetsListBase : ComponentBase
         IsLoading = true;
         var projectFilter = ProjectIdFilter <= 0 ? "" : $"{nameof(TimeSheetModel.ProjectId)} eq {ProjectIdFilter}";
         var response = await TimeSheetService.GetItemsAsync(args.Skip ?? 0, 
-            args.Top ?? 20,
+            args.Top ?? ClientPagesConstants.DataGridTop,
             args.Filter,
             args.OrderBy,
             projectFilter);

@@ -66,7 +66,7 @@ namespace SyraLix.Client.Pages.Users
 
             IsLoading = true;
 
-            var apiResponseResult = await UserService.GetItemsAsync(args.Skip.GetValueOrDefault(), args.Top.GetValueOrDefault(20), args.Filter, args.OrderBy);
+            var apiResponseResult = await UserService.GetItemsAsync(args.Skip.GetValueOrDefault(), args.Top.GetValueOrDefault(ClientPagesConstants.DataGridTop), args.Filter, args.OrderBy);
 
             if (apiResponseResult.IsSuccessStatus)
             {

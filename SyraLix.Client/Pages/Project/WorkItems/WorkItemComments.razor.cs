@@ -1,4 +1,5 @@
 using SyraLix.Client.Services.Notifications;
+using SyraLix.Services.Shared.WorkItems;
 using SyraLix.Shared.Models;
 using SyraLix.Shared.Models.WorkItems;
 using Microsoft.AspNetCore.Components;
@@ -10,7 +11,7 @@ namespace SyraLix.Client.Pages.Project.WorkItems;
 public class WorkItemCommentsBase : ComponentBase
 {
     [Inject]
-    private SyraLix.Services.Shared.WorkItems.IWorkItemService _workItemService { get;set; }
+    private IWorkItemService _workItemService { get;set; }
 
     [Inject]
     private IUINotificationService _notificationService { get;set; }
@@ -39,7 +40,7 @@ public class WorkItemCommentsBase : ComponentBase
         
         string initialFilter = "WorkItemId eq " + WorkItemId;
 
-        var apiResult = await _workItemService.GetCommentsAsync(args.Skip ?? 0, args.Top ?? 20, args.Filter, args.OrderBy, initialFilter);
+        var apiResult = await _workItemService.GetCommentsAsync(args.Skip ?? 0, args.Top ?? ClientPagesConstants.DataGridTop, args.Filter, args.OrderBy, initialFilter);
 
         if (apiResult.IsSuccessStatus)
         {

@@ -1,5 +1,6 @@
 using SyraLix.Client.Services.Notifications;
 using Extensions;
+using SyraLix.Services.Shared.WorkItems;
 using SyraLix.Shared.Models.WorkItems;
 using Microsoft.AspNetCore.Components;
 using Radzen;
@@ -12,7 +13,7 @@ namespace SyraLix.Client.Pages.Project.WorkItems;
 public class WorkItemFormBase : ComponentBase
 {
     [Inject]
-    private SyraLix.Services.Shared.WorkItems.IWorkItemService WorkItemService {get;set;}
+    private IWorkItemService WorkItemService {get;set;}
 
     [Parameter]
     public long WorkItemId { get; set; }

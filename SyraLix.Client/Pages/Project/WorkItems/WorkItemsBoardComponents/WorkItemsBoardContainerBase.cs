@@ -24,7 +24,7 @@ public class WorkItemsBoardContainerBase : ComponentBase
 
         var command = new WorkItemChangeStatusCommand
         {
-            WorkItemId = workItem!.Id,
+            WorkItemId = workItem.Id,
             OldStatus = workItem.Status,
             NewStatus = (int)newStatus
         };
@@ -53,7 +53,7 @@ public class WorkItemsBoardContainerBase : ComponentBase
 
         var command = new WorkItemChangeAssignedUserCommand
         {
-            WorkItemId = workItem!.Id,
+            WorkItemId = workItem.Id,
             AssignedUserId = newUserId,
             PreviousAssignedUserId = workItem.AssignedUserId
         };
